@@ -1,0 +1,193 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityStandardAssets.CinematicEffects;
+
+/// <summary>
+/// Builds the scenes as their scene files would hold them (the engine's scenes are not part of the
+/// project): the objects, their components, and the scripts' public fields.
+/// </summary>
+public static class Scenes
+{
+    public static mainMenu menu;
+    public static Models models;
+    public static SaveLoad saveLoad;
+    public static MonoBehaviour script;
+    public static GameObject[] items;
+    public static GameObject final;
+    public static GameObject camera;
+    static int placed;
+
+    /// <summary>Lengths of the level scripts' arrays where the scene file holds more than the declared default.</summary>
+    static readonly Dictionary<string, int> lengths = new Dictionary<string, int>
+    {
+        { "level1.working", 7 }, { "level2.working", 18 }, { "level2.tutors", 4 }, { "level8.working", 36 },
+        { "level9.working", 31 }, { "level10.working", 71 }, { "level12.working", 39 }, { "level19.working", 34 },
+        { "level20.working", 36 }, { "level21.working", 34 }, { "level22.working", 68 }, { "level25.working", 60 },
+        { "level25.workingLevel2", 41 },
+    };
+
+    public static void Build(int scene)
+    {
+        if (scene == 0) Menu();
+        else Level(scene);
+    }
+
+    /// <summary>A new object at its own place on the screen grid, so that a tap hits it alone.</summary>
+    public static GameObject Make(string name, bool active = true)
+    {
+        var o = new GameObject(name);
+        o.transform.position = new Vector3(-900 + placed % 90 * 20, -500 + placed / 90 * 20, 0);
+        placed++;
+        o.SetActive(active);
+        return o;
+    }
+
+    static GameObject Tappable(string name, bool active = true)
+    {
+        GameObject o = Make(name, active);
+        o.AddComponent<BoxCollider>();
+        return o;
+    }
+
+    static GameObject[] Many(int n, Func<int, GameObject> make)
+    {
+        var a = new GameObject[n];
+        for (int i = 0; i < n; i++) a[i] = make(i);
+        return a;
+    }
+
+    static GameObject Camera(string name)
+    {
+        GameObject o = Make(name);
+        o.tag = "MainCamera";
+        o.transform.position = new Vector3(0, 0, -100);
+        o.AddComponent<Camera>();
+        o.AddComponent<MotionBlur>();
+        o.AddComponent<Bloom>();
+        o.AddComponent<DepthOfField>();
+        return o;
+    }
+
+    /// <summary>Scene 0: the main menu.</summary>
+    public static mainMenu Menu()
+    {
+        placed = 0;
+        camera = Camera("Main Camera");
+        GameObject root = Make("Menu");
+        menu = root.AddComponent<mainMenu>();
+        saveLoad = root.AddComponent<SaveLoad>();
+        root.AddComponent<multyResolution>();
+        var hidden = new HashSet<int> { 5, 23, 24, 25, 26, 27, 29 };
+        menu.preStart = Many(30, i =>
+        {
+            GameObject o = Make("preStart" + i, !hidden.Contains(i));
+            if (i <= 4) o.AddComponent<MeshCollider>().enabled = false;
+            else o.AddComponent<BoxCollider>();
+            if (i >= 11 && i <= 26) o.AddComponent<TextMesh>();
+            return o;
+        });
+        menu.buttons = Many(9, i => Tappable("button" + i, i != 5));
+        menu.buttons[0].tag = "Work";
+        menu.Qbuttons = Many(11, i => Tappable("Qbutton" + i));
+        menu.QualityLevel = Many(6, i => Make("QualityLevel" + i));
+        menu.VolumeLevel = Many(10, i =>
+        {
+            GameObject o = Tappable("VolumeLevel" + i);
+            o.tag = "Work";
+            o.AddComponent<Renderer>();
+            return o;
+        });
+        menu.levelsss = Many(25, i => Tappable("level" + (i + 1), false));
+        menu.p1 = Make("p1").AddComponent<Animator>();
+        menu.p2 = Make("p2").AddComponent<Animator>();
+        menu.c1 = Make("c1").AddComponent<Animator>();
+        menu.sound = Make("sound").AddComponent<AudioSource>();
+        menu.music = Make("music").AddComponent<AudioSource>();
+        menu.mySlider = Make("slider").AddComponent<Slider>();
+        menu.cameraQ = camera;
+        menu.buy = Tappable("buy");
+        menu.buy1 = Make("buy1", false);
+        return menu;
+    }
+
+    /// <summary>Level scene n: Models, SaveLoad, the camera with OrbitCam, two items tagged Models, the
+    /// Final object and the level's own script (levels 3 to 6 have none).</summary>
+    public static MonoBehaviour Level(int n)
+    {
+        placed = 0;
+        camera = Camera("Level Camera");
+        OrbitCam orbit = camera.AddComponent<OrbitCam>();
+        orbit.target = Make("Camera Target").transform;
+        orbit.target.position = Vector3.zero;
+        orbit.distance = 100;
+        orbit.minDistance = 20;
+        orbit.maxDistance = 200;
+        orbit.finishDistance = 150;
+
+        GameObject root = Make("Models");
+        models = root.AddComponent<Models>();
+        saveLoad = root.AddComponent<SaveLoad>();
+        models.pause = Make("pause", false);
+        models.finish = Many(3, i => Make("finish" + i, i == 0));
+        models.sounds = Make("sounds").AddComponent<AudioSource>();
+        models.music = Make("music").AddComponent<AudioSource>();
+        models.music.Play();
+        models.yes = new AudioClip("yes");
+        models.no = new AudioClip("no");
+        models.final = new AudioClip("final");
+        models.clickWork = new AudioClip("clickWork");
+        models.craft = new AudioClip("craft");
+        models.CameraQuality = camera;
+        models.particleWork = Make("particleWork", false).AddComponent<ParticleSystem>();
+        items = Many(2, i => { GameObject o = Tappable("item" + i); o.tag = "Models"; return o; });
+        final = Tappable("Final");
+        final.tag = "Final";
+
+        Type type = Type.GetType("level" + n + ", Assembly-CSharp");
+        script = type == null ? null : (MonoBehaviour)Make("level" + n).AddComponent(type);
+        if (script != null) Fill(script);
+        return script;
+    }
+
+    /// <summary>Fills the script's public object fields, as the scene file would, with objects that hold the
+    /// parts the level scripts fetch.</summary>
+    static void Fill(MonoBehaviour s)
+    {
+        foreach (FieldInfo f in s.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+        {
+            Type t = f.FieldType;
+            if (t.IsArray && !t.GetElementType().IsPrimitive)
+            {
+                int n = Math.Max(((Array)f.GetValue(s)).Length, lengths.GetValueOrDefault(s.GetType().Name + "." + f.Name));
+                Array a = Array.CreateInstance(t.GetElementType(), n);
+                for (int i = 0; i < n; i++) a.SetValue(Part(Full(f.Name + i), t.GetElementType()), i);
+                f.SetValue(s, a);
+            }
+            else if (typeof(UnityEngine.Object).IsAssignableFrom(t))
+                f.SetValue(s, Part(Full(f.Name), t));
+        }
+    }
+
+    static object Part(GameObject o, Type t) => t == typeof(GameObject) ? o : o.GetComponent(t);
+
+    static GameObject Full(string name)
+    {
+        GameObject o = Tappable(name);
+        o.AddComponent<MeshCollider>();
+        o.AddComponent<Image>();
+        o.AddComponent<Text>();
+        o.AddComponent<TextMesh>();
+        o.AddComponent<Animator>().enabled = false;
+        o.AddComponent<AudioSource>();
+        o.AddComponent<ParticleSystem>();
+        o.AddComponent<Renderer>();
+        o.AddComponent<Rigidbody>().useGravity = false;
+        o.AddComponent<Bloom>();
+        o.AddComponent<DepthOfField>();
+        o.AddComponent<MotionBlur>();
+        return o;
+    }
+}
