@@ -14,6 +14,7 @@ public abstract class Play : IDisposable
     protected Play()
     {
         Host.SceneBuilder = Scenes.Build;
+        Directory.CreateDirectory(data);
     }
 
     public void Dispose() => Directory.Delete(data, true);
