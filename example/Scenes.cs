@@ -18,6 +18,8 @@ public static class Scenes
     public static GameObject[] items;
     public static GameObject final;
     public static GameObject camera;
+    /// <summary>The objects of the loaded scene by name.</summary>
+    public static readonly Dictionary<string, GameObject> named = new Dictionary<string, GameObject>();
     static int placed;
 
     /// <summary>Lengths of the level scripts' arrays where the scene file holds more than the declared default.</summary>
@@ -29,6 +31,30 @@ public static class Scenes
         { "level25.workingLevel2", 41 },
     };
 
+    /// <summary>Objects of the level scripts' arrays that the scene file holds hidden at the start.</summary>
+    static readonly Dictionary<string, string> hidden = new Dictionary<string, string>
+    {
+        { "level1.working", "1,3" }, { "level1.tutors", "1" },
+        { "level2.working", "1,3,5,6,9,11,13" },
+        { "level7.working", "1,3,5,7,9,11,13-15,17,18,20,22,24,27-31,33,34" },
+        { "level8.working", "1,2,4,6,8,11,12,14,16,18,21,27-30,32,33" },
+        { "level9.working", "0-4,15-20,22,26,28" },
+        { "level10.working", "0-2,9,11,13" }, { "level10.golden", "0" }, { "level10.red", "0-5" },
+        { "level10.green", "0-5" }, { "level10.blue", "0-5" }, { "level10.apples", "0,2-5" },
+        { "level26.working", "1-9,13" },
+    };
+
+    static bool Hidden(string array, int i)
+    {
+        if (!hidden.TryGetValue(array, out string list)) return false;
+        foreach (string part in list.Split(','))
+        {
+            string[] ends = part.Split('-');
+            if (i >= int.Parse(ends[0]) && i <= int.Parse(ends[ends.Length - 1])) return true;
+        }
+        return false;
+    }
+
     public static void Build(int scene)
     {
         if (scene == 0) Menu();
@@ -39,6 +65,7 @@ public static class Scenes
     public static GameObject Make(string name, bool active = true)
     {
         var o = new GameObject(name);
+        named[name] = o;
         o.transform.position = new Vector3(-900 + placed % 90 * 20, -500 + placed / 90 * 20, 0);
         placed++;
         o.SetActive(active);
@@ -75,6 +102,7 @@ public static class Scenes
     public static mainMenu Menu()
     {
         placed = 0;
+        named.Clear();
         camera = Camera("Main Camera");
         GameObject root = Make("Menu");
         menu = root.AddComponent<mainMenu>();
@@ -118,6 +146,7 @@ public static class Scenes
     public static MonoBehaviour Level(int n)
     {
         placed = 0;
+        named.Clear();
         camera = Camera("Level Camera");
         OrbitCam orbit = camera.AddComponent<OrbitCam>();
         orbit.target = Make("Camera Target").transform;
@@ -149,6 +178,8 @@ public static class Scenes
         Type type = Type.GetType("level" + n + ", Assembly-CSharp");
         script = type == null ? null : (MonoBehaviour)Make("level" + n).AddComponent(type);
         if (script != null) Fill(script);
+        if (script is level9) Level9();
+        if (script is level10 ten) Level10(ten);
         return script;
     }
 
@@ -163,19 +194,20 @@ public static class Scenes
             {
                 int n = Math.Max(((Array)f.GetValue(s)).Length, lengths.GetValueOrDefault(s.GetType().Name + "." + f.Name));
                 Array a = Array.CreateInstance(t.GetElementType(), n);
-                for (int i = 0; i < n; i++) a.SetValue(Part(Full(f.Name + i), t.GetElementType()), i);
+                for (int i = 0; i < n; i++)
+                    a.SetValue(Part(Full(f.Name + i, !Hidden(s.GetType().Name + "." + f.Name, i)), t.GetElementType()), i);
                 f.SetValue(s, a);
             }
             else if (typeof(UnityEngine.Object).IsAssignableFrom(t))
-                f.SetValue(s, Part(Full(f.Name), t));
+                f.SetValue(s, Part(Full(f.Name, !Hidden(s.GetType().Name + "." + f.Name, 0)), t));
         }
     }
 
     static object Part(GameObject o, Type t) => t == typeof(GameObject) ? o : o.GetComponent(t);
 
-    static GameObject Full(string name)
+    static GameObject Full(string name, bool active = true)
     {
-        GameObject o = Tappable(name);
+        GameObject o = Tappable(name, active);
         o.AddComponent<MeshCollider>();
         o.AddComponent<Image>();
         o.AddComponent<Text>();
@@ -189,5 +221,30 @@ public static class Scenes
         o.AddComponent<DepthOfField>();
         o.AddComponent<MotionBlur>();
         return o;
+    }
+
+    /// <summary>Level 9: water to fill the bucket from (tagged Work), the fish and the trigger it swims into.</summary>
+    static void Level9()
+    {
+        Many(6, i => { GameObject o = Tappable("water" + i); o.tag = "Work"; return o; });
+        Make("ribaN").AddComponent<BoxCollider>();
+        GameObject net = Make("net");
+        net.AddComponent<BoxCollider>().isTrigger = true;
+        net.AddComponent<level9_test>();
+    }
+
+    /// <summary>Level 10: the six cube slots (tagged Work, named 1 to 6) and the two children of each switch;
+    /// the second child of switches 34 to 51 is an indicator, working[52..70] without 58.</summary>
+    static void Level10(level10 s)
+    {
+        Many(6, i => { GameObject o = Tappable((i + 1).ToString()); o.tag = "Work"; return o; });
+        for (int i = 16; i <= 51; i++)
+        {
+            int light = i - 34 < 6 ? 52 + i - 34 : 53 + i - 34;
+            GameObject first = Make("child" + i), second = i >= 34 ? s.working[light] : Make("child" + i + "b", false);
+            second.SetActive(false);
+            first.transform.parent = s.working[i].transform;
+            second.transform.parent = s.working[i].transform;
+        }
     }
 }

@@ -14,11 +14,17 @@ namespace GoogleMobileAds.Api
 
     public class InterstitialAd
     {
+        /// <summary>Counts of the calls, so that they can be read back (stand-in only).</summary>
+        public static int requests, checks, shown;
         public readonly string adUnitId;
         public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
-        public void LoadAd(AdRequest request) { }
-        public bool IsLoaded() => false;
-        public void Show() { }
+        public void LoadAd(AdRequest request) => requests++;
+        public bool IsLoaded()
+        {
+            checks++;
+            return false;
+        }
+        public void Show() => shown++;
     }
 
     public class AdFailedToLoadEventArgs : EventArgs

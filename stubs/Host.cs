@@ -56,6 +56,7 @@ namespace UnityEngine
             Time.timeScale = 1;
             AudioListener.volume = 1;
             QualitySettings.SetQualityLevel(2);
+            GoogleMobileAds.Api.InterstitialAd.requests = GoogleMobileAds.Api.InterstitialAd.checks = GoogleMobileAds.Api.InterstitialAd.shown = 0;
             openedUrls.Clear();
             errors.Clear();
             quit = false;
