@@ -41,6 +41,9 @@ public static class Scenes
         { "level9.working", "0-4,15-20,22,26,28" },
         { "level10.working", "0-2,9,11,13" }, { "level10.golden", "0" }, { "level10.red", "0-5" },
         { "level10.green", "0-5" }, { "level10.blue", "0-5" }, { "level10.apples", "0,2-5" },
+        { "level11.working", "1,8-10,12,14" }, { "level11.camera1", "0" }, { "level11.player1", "0" }, { "level11.player2", "0" },
+        { "level12.working", "1,2,5,7-12,17-20,25-27,29,30,33-37" }, { "level12.vishka", "0-7" },
+        { "level13.working", "1,4" }, { "level14.working", "6-9" }, { "level15.working", "3,6,8,10,12,14,16,18,19" },
         { "level26.working", "1-9,13" },
     };
 
@@ -180,6 +183,10 @@ public static class Scenes
         if (script != null) Fill(script);
         if (script is level9) Level9();
         if (script is level10 ten) Level10(ten);
+        if (script is level11 eleven) Level11(eleven);
+        if (script is level12 twelve) Level12(twelve);
+        GameObject light = (GameObject)script?.GetType().GetField("lightObj")?.GetValue(script);
+        if (light != null) foreach (Collider c in new Collider[] { light.GetComponent<BoxCollider>(), light.GetComponent<MeshCollider>() }) c.enabled = false;
         return script;
     }
 
@@ -228,9 +235,7 @@ public static class Scenes
     {
         Many(6, i => { GameObject o = Tappable("water" + i); o.tag = "Work"; return o; });
         Make("ribaN").AddComponent<BoxCollider>();
-        GameObject net = Make("net");
-        net.AddComponent<BoxCollider>().isTrigger = true;
-        net.AddComponent<level9_test>();
+        Trigger<level9_test>("net", Vector3.one);
     }
 
     /// <summary>Level 10: the six cube slots (tagged Work, named 1 to 6) and the two children of each switch;
@@ -246,5 +251,65 @@ public static class Scenes
             first.transform.parent = s.working[i].transform;
             second.transform.parent = s.working[i].transform;
         }
+    }
+
+    /// <summary>A floor: a box whose top lies at the given point.</summary>
+    public static GameObject Floor(Vector3 top, float width, float depth)
+    {
+        GameObject o = Make("floor" + placed);
+        o.transform.position = top - new Vector3(0, 1, 0);
+        o.AddComponent<BoxCollider>().size = new Vector3(width, 2, depth);
+        return o;
+    }
+
+    static void Walker(GameObject o, Vector3 at)
+    {
+        o.transform.position = at;
+        o.AddComponent<CharacterController>();
+    }
+
+    /// <summary>A trigger box carrying the script, at its own place.</summary>
+    static GameObject Trigger<T>(string name, Vector3 size) where T : MonoBehaviour, new()
+    {
+        GameObject o = Make(name);
+        BoxCollider box = o.AddComponent<BoxCollider>();
+        box.isTrigger = true;
+        box.size = size;
+        o.AddComponent<T>();
+        return o;
+    }
+
+    /// <summary>Level 11: the two runners on their tracks, a yellow pickup on the second track, a red gate
+    /// on the first, and the walker on its floor.</summary>
+    static void Level11(level11 s)
+    {
+        Floor(new Vector3(-4964.4f, 0, 300), 20, 1000);
+        Floor(new Vector3(-4964.4f, 21, 300), 20, 1000);
+        s.player1.name = "Player1";
+        s.player2.name = "Player2";
+        Walker(s.player1, new Vector3(-4964.4f, 2.7f, -122.4f));
+        Walker(s.player2, new Vector3(-4964.4f, 22.4f, -122.4f));
+        Trigger<level11_red>("cYellow", new Vector3(10, 3, 4)).transform.position = new Vector3(-4964.4f, 22, -50);
+        Trigger<level11_red>("Red", new Vector3(10, 3, 4)).transform.position = new Vector3(-4964.4f, 1, 250);
+        Floor(new Vector3(-4850, 0, -1340), 100, 100);
+        Walker(s.working[9], new Vector3(-4850, 0.5f, -1340));
+    }
+
+    /// <summary>Level 12: the tower's blocks (tagged Work) stacked just above their floor, each with a
+    /// character controller and its colliders off; the death zone beside it; the walker's floor.</summary>
+    static void Level12(level12 s)
+    {
+        Floor(new Vector3(500, 0, 0), 100, 10);
+        for (int i = 0; i <= 7; i++)
+        {
+            GameObject block = s.vishka[i];
+            Walker(block, new Vector3(500, 0.55f + i, 0));
+            block.tag = "Work";
+            block.GetComponent<BoxCollider>().enabled = false;
+            block.GetComponent<MeshCollider>().enabled = false;
+        }
+        Trigger<level12_testBlocks>("death zone", new Vector3(10, 10, 10)).transform.position = new Vector3(600, 0, 0);
+        Floor(new Vector3(700, 0, 0), 100, 100);
+        Walker(s.working[36], new Vector3(700, 0.501f, 0));
     }
 }

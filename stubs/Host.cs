@@ -23,6 +23,7 @@ namespace UnityEngine
         internal static readonly List<(MonoBehaviour target, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();
         internal static float time;
         internal static int pendingScene = -1;
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static readonly HashSet<(Collider, Collider)> overlapping = new HashSet<(Collider, Collider)>();
 
         internal static Vector3 mousePosition;
@@ -158,8 +159,9 @@ namespace UnityEngine
 
         static void Call(MonoBehaviour b, string method, params object[] args)
         {
-            MethodInfo m = b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
+            if (!methods.TryGetValue((b.GetType(), method), out MethodInfo m))
+                methods[(b.GetType(), method)] = m = b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                    .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
             // As in the engine, an exception in a script is logged and the loop goes on.
             try { m?.Invoke(b, args); }
             catch (TargetInvocationException e)

@@ -108,7 +108,7 @@ namespace UnityEngine
                 float half = size.y / 2;
                 foreach (Collider c in Host.Colliders())
                 {
-                    if (c == this || c.isTrigger) continue;
+                    if (c.gameObject == gameObject || c.isTrigger) continue;
                     float top = c.Max.y;
                     bool across = target.x - size.x / 2 < c.Max.x && c.Min.x < target.x + size.x / 2
                         && target.z - size.z / 2 < c.Max.z && c.Min.z < target.z + size.z / 2;
