@@ -44,6 +44,14 @@ public static class Scenes
         { "level11.working", "1,8-10,12,14" }, { "level11.camera1", "0" }, { "level11.player1", "0" }, { "level11.player2", "0" },
         { "level12.working", "1,2,5,7-12,17-20,25-27,29,30,33-37" }, { "level12.vishka", "0-7" },
         { "level13.working", "1,4" }, { "level14.working", "6-9" }, { "level15.working", "3,6,8,10,12,14,16,18,19" },
+        { "level16.working", "4,6,7,9,11,13,15" }, { "level17.working", "4" },
+        { "level18.working", "4,6,8,10,12,14,19,21,24" },
+        { "level19.working", "2,4,14,16,18,19,21,23,25,27,29,31" },
+        { "level20.working", "2-4,8,11,12,15,17,19,21,23,25-31,34" },
+        { "level21.working", "2,4,8,10,13,16,18,20,22,26-29,33" }, { "level21.game", "20-29" },
+        { "level22.working", "2,4,23-30,35-38,48-56,58,60,62,64,66" },
+        { "level23.working", "3,5,7,10,14-17,20,21" },
+        { "level25.working", "8,21,24,37,40,46,49,54-57" }, { "level25.levels", "1-7" },
         { "level26.working", "1-9,13" },
     };
 
@@ -185,6 +193,15 @@ public static class Scenes
         if (script is level10 ten) Level10(ten);
         if (script is level11 eleven) Level11(eleven);
         if (script is level12 twelve) Level12(twelve);
+        if (script is level19 || script is level20 || script is level21)
+        {
+            GameObject[] w = (GameObject[])script.GetType().GetField("working").GetValue(script);
+            Floor(new Vector3(-100, 35.4f, 0), 400, 200);
+            Walker(w[0], new Vector3(-64, 35.9f, 58.1f));
+        }
+        if (script is level22 lift) Level22(lift);
+        if (script is level23 run) Level23(run);
+        if (script is level25 box) Level25(box);
         GameObject light = (GameObject)script?.GetType().GetField("lightObj")?.GetValue(script);
         if (light != null) foreach (Collider c in new Collider[] { light.GetComponent<BoxCollider>(), light.GetComponent<MeshCollider>() }) c.enabled = false;
         return script;
@@ -311,5 +328,54 @@ public static class Scenes
         Trigger<level12_testBlocks>("death zone", new Vector3(10, 10, 10)).transform.position = new Vector3(600, 0, 0);
         Floor(new Vector3(700, 0, 0), 100, 100);
         Walker(s.working[36], new Vector3(700, 0.501f, 0));
+    }
+
+    /// <summary>Level 22: the player on floor 0 of the six floors, 100 apart.</summary>
+    static void Level22(level22 s)
+    {
+        for (int n = 0; n <= 5; n++) Floor(new Vector3(19.5f, 35.4f + 100 * n, 58.1f), 200, 20);
+        Walker(s.working[0], new Vector3(19.5f, 35.9f, 58.1f));
+    }
+
+    /// <summary>Level 23: the run's floor, the runner (its box a trigger carrying level23_testDead) at the
+    /// start, the obstacle named TargetFlyY ahead of it, the marker tagged Respawn, and the run's goal
+    /// working[26], one of the level's items.</summary>
+    static void Level23(level23 s)
+    {
+        Floor(new Vector3(14, -1.5f, 300), 20, 600);
+        Walker(s.working[20], new Vector3(14, -1, 74.5f));
+        s.working[20].GetComponent<BoxCollider>().isTrigger = true;
+        s.working[20].AddComponent<level23_testDead>();
+        GameObject obstacle = Make("TargetFlyY");
+        obstacle.transform.position = new Vector3(14, -1, 100);
+        obstacle.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
+        s.working[24].tag = "Respawn";
+        s.working[26] = items[1];
+    }
+
+    /// <summary>Level 25: the rotation tiles (tagged 10Red), the first swap puzzle as a 3 x 3 grid in x and y
+    /// with tiles 10 and 11 swapped, the second in x and z with tiles 29 and 34 swapped, the lifted depth
+    /// and height markers working[19] and working[35], and the buttons tagged but.</summary>
+    static void Level25(level25 s)
+    {
+        GameObject[] w = s.working;
+        foreach (GameObject tile in s.workingLevel2) tile.tag = "10Red";
+        float[] across = { 30, 0, -30 }, up = { 66, 36, 6 };
+        for (int i = 10; i <= 18; i++)
+        {
+            w[i].tag = "10Red";
+            int k = i == 10 ? 1 : i == 11 ? 0 : i - 10;
+            w[i].transform.position = new Vector3(across[k % 3], up[k / 3], 0);
+        }
+        w[19].transform.position = new Vector3(600, 400, 3);
+        int[] order = { 29, 34, 33, 28, 26, 31, 30, 27, 32 };
+        float[] x = { 27.5f, -1.5f, -29.5f }, z = { -25.5f, 4.5f, 34.5f };
+        for (int k = 0; k < 9; k++)
+        {
+            w[order[k]].tag = "10Red";
+            w[order[k]].transform.position = new Vector3(x[k % 3], 80, z[k / 3]);
+        }
+        w[35].transform.position = new Vector3(700, 83, 0);
+        for (int i = 43; i <= 45; i++) w[i].tag = "but";
     }
 }

@@ -402,6 +402,7 @@ public class level20 : MonoBehaviour
             if (one == 541 && testInt == 3 && !testOkno)
             {
                 Models.testSoundCraft = true;
+                testInt = 0;
                 working[8].SetActive(false);
                 working[7].SetActive(false);
                 working[3].SetActive(true);
