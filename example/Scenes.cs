@@ -216,7 +216,7 @@ public static class Scenes
             Type t = f.FieldType;
             if (t.IsArray && !t.GetElementType().IsPrimitive)
             {
-                int n = Math.Max(((Array)f.GetValue(s)).Length, lengths.GetValueOrDefault(s.GetType().Name + "." + f.Name));
+                int n = Math.Max(((Array)f.GetValue(s))?.Length ?? 0, lengths.GetValueOrDefault(s.GetType().Name + "." + f.Name));
                 Array a = Array.CreateInstance(t.GetElementType(), n);
                 for (int i = 0; i < n; i++)
                     a.SetValue(Part(Full(f.Name + i, !Hidden(s.GetType().Name + "." + f.Name, i)), t.GetElementType()), i);

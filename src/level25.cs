@@ -66,9 +66,9 @@ public class level25 : MonoBehaviour {
 			if (levels [2].activeInHierarchy) {
 				working [7].SetActive(true);
 
-				// 33 is the number of rotation checks below that must all match, so the result of
+				// 34 is the number of rotation checks below that must all match, so the result of
 				// the last check is reused here.
-				if (testLevel2 == 33) {
+				if (testLevel2 == 34) {
 					Models.testSoundCraft = true;
 				}
 
@@ -306,9 +306,9 @@ public class level25 : MonoBehaviour {
 						testLevel2++;
 					}
 
-					// 33 is the number of tiles tested above. Indices 1, 2, 7, 18 to 20 and 26 are
+					// 34 is the number of tiles tested above. Indices 1, 2, 7, 18 to 20 and 26 are
 					// not checked.
-					if (levels [2].activeInHierarchy && testLevel2 == 33) {
+					if (levels [2].activeInHierarchy && testLevel2 == 34) {
 						Models.testSoundCraft = true;
 						working [8].SetActive (true);
 				

@@ -25,10 +25,14 @@ public class SaveFileTests : Play
         Assert.True(SaveLoad.goldModels[3]);
         Assert.False(SaveLoad.testLoad);
 
-        File.WriteAllText(SaveFile, "<GameSettings><tmp><key_array value=\"True\" /><key_array value=");
         Models.GActive = new[] { true, false };
-        SaveLoad.testLoad = true;
-        Host.Frame();
-        Assert.Equal(new[] { true, false }, Models.GActive);
+        foreach (string damaged in new[] { "<GameSettings><tmp><key_array value=\"True\" /><key_array value=", null })
+        {
+            if (damaged == null) File.Delete(SaveFile);
+            else File.WriteAllText(SaveFile, damaged);
+            SaveLoad.testLoad = true;
+            Host.Frame();
+            Assert.Equal(new[] { true, false }, Models.GActive);
+        }
     }
 }
