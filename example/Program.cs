@@ -12,10 +12,15 @@ public static class Program
     {
         Host.SceneBuilder = scene =>
         {
-            Console.WriteLine("scene " + scene + " loaded");
             if (scene == 0) Scenes.Menu();
             else if (scene == 1) Scenes.Level(1);
-            else { Console.WriteLine("scene " + scene + " was requested: stop"); Host.quit = true; }
+            else
+            {
+                Console.WriteLine("scene " + scene + " was requested: stop");
+                Host.quit = true;
+                return;
+            }
+            Console.WriteLine("scene " + scene + " loaded");
         };
         Host.Boot();
         Frames(10);

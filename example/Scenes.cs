@@ -13,7 +13,6 @@ public static class Scenes
 {
     public static mainMenu menu;
     public static Models models;
-    public static SaveLoad saveLoad;
     public static MonoBehaviour script;
     public static GameObject[] items;
     public static GameObject final;
@@ -97,7 +96,7 @@ public static class Scenes
         return a;
     }
 
-    static GameObject Camera(string name)
+    static GameObject CameraObject(string name)
     {
         GameObject o = Make(name);
         o.tag = "MainCamera";
@@ -114,10 +113,10 @@ public static class Scenes
     {
         placed = 0;
         named.Clear();
-        camera = Camera("Main Camera");
+        camera = CameraObject("Main Camera");
         GameObject root = Make("Menu");
         menu = root.AddComponent<mainMenu>();
-        saveLoad = root.AddComponent<SaveLoad>();
+        root.AddComponent<SaveLoad>();
         root.AddComponent<multyResolution>();
         var hidden = new HashSet<int> { 5, 23, 24, 25, 26, 27, 29 };
         menu.preStart = Many(30, i =>
@@ -158,7 +157,7 @@ public static class Scenes
     {
         placed = 0;
         named.Clear();
-        camera = Camera("Level Camera");
+        camera = CameraObject("Level Camera");
         OrbitCam orbit = camera.AddComponent<OrbitCam>();
         orbit.target = Make("Camera Target").transform;
         orbit.target.position = Vector3.zero;
@@ -169,7 +168,7 @@ public static class Scenes
 
         GameObject root = Make("Models");
         models = root.AddComponent<Models>();
-        saveLoad = root.AddComponent<SaveLoad>();
+        root.AddComponent<SaveLoad>();
         models.pause = Make("pause", false);
         models.finish = Many(3, i => Make("finish" + i, i == 0));
         models.sounds = Make("sounds").AddComponent<AudioSource>();
@@ -271,7 +270,7 @@ public static class Scenes
     }
 
     /// <summary>A floor: a box whose top lies at the given point.</summary>
-    public static GameObject Floor(Vector3 top, float width, float depth)
+    static GameObject Floor(Vector3 top, float width, float depth)
     {
         GameObject o = Make("floor" + placed);
         o.transform.position = top - new Vector3(0, 1, 0);
