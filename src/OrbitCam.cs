@@ -33,8 +33,6 @@ public class OrbitCam : MonoBehaviour
             Vector2 drag = (Input.GetTouch(0).deltaPosition + Input.GetTouch(1).deltaPosition) * 0.5f;
             yaw += drag.x * 0.2f;
             pitch -= drag.y * 0.2f;
-            if (pitch > 80f) pitch = 80f;
-            if (pitch < -80f) pitch = -80f;
         }
         if (Input.touchCount == 1)
         {

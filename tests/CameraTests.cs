@@ -20,6 +20,8 @@ public class CameraTests : Play
         Assert.Equal(80, orbit.distance, 3);
         Host.Drag(new Vector2(0, -400), 4, new Vector2(1000, 1000));
         Assert.Equal(80, orbit.distance, 3);
+        Host.Drag(new Vector2(0, 4000), 4, new Vector2(50, 1000));
+        Assert.Equal(orbit.minDistance, orbit.distance);
 
         OrbitCam.testFinishDistance = true;
         Host.Frame();
