@@ -291,7 +291,7 @@ public class mainMenu : MonoBehaviour {
 				}
 			}
 
-            if (PlayerPrefs.GetInt("levelS") == 10)
+            if (PlayerPrefs.GetInt("levelS") >= 10)
             {
                 buy1.SetActive(true);
                 buttons[0].SetActive(false);

@@ -163,10 +163,13 @@ public class MenuTests : Play
     [Fact]
     public void M8_panel_credits_exit_and_the_buy_prompt_after_the_free_levels()
     {
-        Restart(("language", 1), ("NewGame", 1), ("levelS", 10));
-        Assert.True(Menu.buy1.activeSelf);
-        Assert.False(Menu.buttons[0].activeSelf);
-        Assert.False(Physics.Raycast(Camera.main.ScreenPointToRay(Host.ScreenPoint(Menu.buttons[0])), out _, 1000));
+        foreach (int passed in new[] { 11, 10 })
+        {
+            Restart(("language", 1), ("NewGame", 1), ("levelS", passed));
+            Assert.True(Menu.buy1.activeSelf);
+            Assert.False(Menu.buttons[0].activeSelf);
+            Assert.False(Physics.Raycast(Camera.main.ScreenPointToRay(Host.ScreenPoint(Menu.buttons[0])), out _, 1000));
+        }
         Host.Tap(Menu.buy);
         Assert.Single(Host.openedUrls);
 
