@@ -72,7 +72,7 @@ public static class Scenes
     }
 
     /// <summary>A new object at its own place on the screen grid, so that a tap hits it alone.</summary>
-    public static GameObject Make(string name, bool active = true)
+    static GameObject Make(string name, bool active = true)
     {
         var o = new GameObject(name);
         named[name] = o;
