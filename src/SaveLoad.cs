@@ -90,8 +90,9 @@ public class SaveLoad : MonoBehaviour {
             while (reader.Read()) {
                 int loadInt;
                 if (reader.IsStartElement("tmp_int")) {
-                    // A missing or non-numeric value leaves the current goal unchanged.
-                    if (int.TryParse(reader.GetAttribute("value"), out loadInt)) {
+                    // A missing or non-numeric value leaves the current goal unchanged, and so does
+                    // 228, the mark of a finished level: the next level keeps the goal it counted.
+                    if (int.TryParse(reader.GetAttribute("value"), out loadInt) && loadInt != 228) {
                         goal = loadInt;
                     }
                 }

@@ -412,6 +412,7 @@ public class level20 : MonoBehaviour
                 working[13].SetActive(false);
                 timer = 1f;
                 Models.testSoundCraft = true;
+                testInt = 0;
                 working[8].SetActive(false);
 
                 working[11].SetActive(true);

@@ -26,6 +26,7 @@ public class multyResolution : MonoBehaviour
 			if (!testG){
 				// This runs once per instance, on the first click, and counts goldModels1 to
 				// goldModels9 stored as 1.
+				testGModels = 0;
 				for (int i = 1; i <= 9; i++) {
 					testGM (i);
 					testG = true;

@@ -83,6 +83,22 @@ public class MenuTests : Play
     [Fact]
     public void M4_continue_loads_the_stored_level_and_its_found_items()
     {
+        // Level 1 finished, then back to the menu before Final: Continue starts level 2 fresh and it completes.
+        Restart(("language", 1));
+        Host.Tap(Menu.buttons[1]);
+        Frames(2);
+        Tap(Scenes.items[0]);
+        Tap(Scenes.items[1]);
+        Scenes.models.btn_pause();
+        Scenes.models.btn_exitMenu();
+        Frames(10);
+        Host.Tap(Menu.buttons[0]);
+        Frames(2);
+        Assert.Equal(2, SaveLoad.goal);
+        Tap(Scenes.items[0]);
+        Tap(Scenes.items[1]);
+        Assert.True(Scenes.models.finish[2].activeSelf);
+
         File.WriteAllText(SaveFile, "<GameSettings><tmp><key_array value=\"False\" /><key_array value=\"True\" /></tmp></GameSettings>");
         Restart(("language", 1), ("NewGame", 1), ("levelS", 2));
         Host.Tap(Menu.buttons[0]);
