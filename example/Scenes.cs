@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -49,14 +50,18 @@ public static class Scenes
         { "level20.working", "2-4,8,11,12,15,17,19,21,23,25-31,34" },
         { "level21.working", "2,4,8,10,13,16,18,20,22,26-29,33" }, { "level21.game", "20-29" },
         { "level22.working", "2,4,23-30,35-38,48-56,58,60,62,64,66" },
-        { "level23.working", "3,5,7,10,14-17,20,21" },
+        { "level23.working", "3,5,7,10,14-17,20,21" }, { "level24.working", "4,6,8,10,12,14,15,17,21,22,26" },
         { "level25.working", "8,21,24,37,40,46,49,54-57" }, { "level25.levels", "1-7" },
         { "level26.working", "1-9,13" },
     };
 
-    static bool Hidden(string array, int i)
+    /// <summary>Objects of the level scripts' arrays whose one collider is a BoxCollider, as a script switches it;
+    /// the others have a MeshCollider.</summary>
+    static readonly Dictionary<string, string> boxes = new Dictionary<string, string> { { "level12.vishka", "3,5,6" } };
+
+    static bool Listed(Dictionary<string, string> lists, string array, int i)
     {
-        if (!hidden.TryGetValue(array, out string list)) return false;
+        if (!lists.TryGetValue(array, out string list)) return false;
         foreach (string part in list.Split(','))
         {
             string[] ends = part.Split('-');
@@ -115,8 +120,9 @@ public static class Scenes
         named.Clear();
         camera = CameraObject("Main Camera");
         GameObject root = Make("Menu");
-        menu = root.AddComponent<mainMenu>();
+        // SaveLoad's Update runs before the menu's: the requests the menu makes as it loads a scene are carried out there.
         root.AddComponent<SaveLoad>();
+        menu = root.AddComponent<mainMenu>();
         root.AddComponent<multyResolution>();
         var hidden = new HashSet<int> { 5, 23, 24, 25, 26, 27, 29 };
         menu.preStart = Many(30, i =>
@@ -146,8 +152,15 @@ public static class Scenes
         menu.music = Make("music").AddComponent<AudioSource>();
         menu.mySlider = Make("slider").AddComponent<Slider>();
         menu.cameraQ = camera;
-        menu.buy = Tappable("buy");
         menu.buy1 = Make("buy1", false);
+        menu.buy = Tappable("buy");
+        menu.buy.transform.parent = menu.buy1.transform;
+        // The loading cover lies over the whole screen in front of the menu.
+        menu.buttons[5].transform.position = new Vector3(0, 0, -50);
+        menu.buttons[5].GetComponent<BoxCollider>().size = new Vector3(Screen.width, Screen.height, 1);
+        // The menu's buttons and lists lie under preStart[5], hidden until a language is stored.
+        foreach (GameObject o in menu.buttons.Concat(menu.Qbuttons).Concat(menu.VolumeLevel).Concat(menu.levelsss))
+            o.transform.parent = menu.preStart[5].transform;
         return menu;
     }
 
@@ -180,10 +193,11 @@ public static class Scenes
         models.clickWork = new AudioClip("clickWork");
         models.craft = new AudioClip("craft");
         models.CameraQuality = camera;
-        models.particleWork = Make("particleWork", false).AddComponent<ParticleSystem>();
+        models.particleWork = Make("particleWork").AddComponent<ParticleSystem>();
         items = Many(2, i => { GameObject o = Tappable("item" + i); o.tag = "Models"; return o; });
         final = Tappable("Final");
         final.tag = "Final";
+        final.transform.parent = models.finish[2].transform;
 
         Type type = Type.GetType("level" + n + ", Assembly-CSharp");
         script = type == null ? null : (MonoBehaviour)Make("level" + n).AddComponent(type);
@@ -202,7 +216,7 @@ public static class Scenes
         if (script is level23 run) Level23(run);
         if (script is level25 box) Level25(box);
         GameObject light = (GameObject)script?.GetType().GetField("lightObj")?.GetValue(script);
-        if (light != null) foreach (Collider c in new Collider[] { light.GetComponent<BoxCollider>(), light.GetComponent<MeshCollider>() }) c.enabled = false;
+        if (light != null) light.GetComponent<MeshCollider>().enabled = false;
         return script;
     }
 
@@ -213,25 +227,27 @@ public static class Scenes
         foreach (FieldInfo f in s.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
         {
             Type t = f.FieldType;
+            string array = s.GetType().Name + "." + f.Name;
             if (t.IsArray && !t.GetElementType().IsPrimitive)
             {
-                int n = Math.Max(((Array)f.GetValue(s))?.Length ?? 0, lengths.GetValueOrDefault(s.GetType().Name + "." + f.Name));
+                int n = Math.Max(((Array)f.GetValue(s))?.Length ?? 0, lengths.GetValueOrDefault(array));
                 Array a = Array.CreateInstance(t.GetElementType(), n);
                 for (int i = 0; i < n; i++)
-                    a.SetValue(Part(Full(f.Name + i, !Hidden(s.GetType().Name + "." + f.Name, i)), t.GetElementType()), i);
+                    a.SetValue(Part(Full(f.Name + i, !Listed(hidden, array, i), Listed(boxes, array, i)), t.GetElementType()), i);
                 f.SetValue(s, a);
             }
             else if (typeof(UnityEngine.Object).IsAssignableFrom(t))
-                f.SetValue(s, Part(Full(f.Name, !Hidden(s.GetType().Name + "." + f.Name, 0)), t));
+                f.SetValue(s, Part(Full(f.Name, !Listed(hidden, array, 0)), t));
         }
     }
 
     static object Part(GameObject o, Type t) => t == typeof(GameObject) ? o : o.GetComponent(t);
 
-    static GameObject Full(string name, bool active = true)
+    static GameObject Full(string name, bool active = true, bool box = false)
     {
-        GameObject o = Tappable(name, active);
-        o.AddComponent<MeshCollider>();
+        GameObject o = Make(name, active);
+        if (box) o.AddComponent<BoxCollider>();
+        else o.AddComponent<MeshCollider>();
         o.AddComponent<Image>();
         o.AddComponent<Text>();
         o.AddComponent<TextMesh>();
@@ -312,17 +328,16 @@ public static class Scenes
     }
 
     /// <summary>Level 12: the tower's blocks (tagged Work) stacked just above their floor, each with a
-    /// character controller and its colliders off; the death zone beside it; the walker's floor.</summary>
+    /// character controller and its collider off; the death zone beside it; the walker's floor.</summary>
     static void Level12(level12 s)
     {
         Floor(new Vector3(500, 0, 0), 100, 10);
         for (int i = 0; i <= 7; i++)
         {
             GameObject block = s.vishka[i];
+            block.GetComponent<Collider>().enabled = false;
             Walker(block, new Vector3(500, 0.55f + i, 0));
             block.tag = "Work";
-            block.GetComponent<BoxCollider>().enabled = false;
-            block.GetComponent<MeshCollider>().enabled = false;
         }
         Trigger<level12_testBlocks>("death zone", new Vector3(10, 10, 10)).transform.position = new Vector3(600, 0, 0);
         Floor(new Vector3(700, 0, 0), 100, 100);
@@ -336,14 +351,14 @@ public static class Scenes
         Walker(s.working[0], new Vector3(19.5f, 35.9f, 58.1f));
     }
 
-    /// <summary>Level 23: the run's floor, the runner (its box a trigger carrying level23_testDead) at the
+    /// <summary>Level 23: the run's floor, the runner (its collider a trigger carrying level23_testDead) at the
     /// start, the obstacle named TargetFlyY ahead of it, the marker tagged Respawn, and the run's goal
     /// working[26], one of the level's items.</summary>
     static void Level23(level23 s)
     {
         Floor(new Vector3(14, -1.5f, 300), 20, 600);
         Walker(s.working[20], new Vector3(14, -1, 74.5f));
-        s.working[20].GetComponent<BoxCollider>().isTrigger = true;
+        s.working[20].GetComponent<MeshCollider>().isTrigger = true;
         s.working[20].AddComponent<level23_testDead>();
         GameObject obstacle = Make("TargetFlyY");
         obstacle.transform.position = new Vector3(14, -1, 100);

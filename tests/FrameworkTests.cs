@@ -30,13 +30,17 @@ public class FrameworkTests : Play
     [Fact]
     public void F2_the_final_object_loads_the_next_level_or_after_the_last_free_level_the_menu()
     {
-        Level<level1>(1, ("levelS", 2));
+        Level<level1>(1, ("levelS", 1));
+        Tap(Scenes.items[0]);
+        Tap(Scenes.items[1]);
         Tap(Scenes.final);
         Assert.Equal(2, Host.LoadedScene);
         Assert.IsType<level2>(Scenes.script);
 
-        PlayerPrefs.SetInt("levelS", 11);
+        PlayerPrefs.SetInt("levelS", 10);
         Frames(5);
+        Tap(Scenes.items[0]);
+        Tap(Scenes.items[1]);
         Tap(Scenes.final);
         Assert.Equal(0, Host.LoadedScene);
     }

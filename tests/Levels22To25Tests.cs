@@ -72,6 +72,9 @@ public class Levels22To25Tests : Play
             Assert.False(w[socket].GetComponent<MeshCollider>().enabled);
         }
         Assert.True(w[17].activeSelf);
+        s.btn_kris();
+        Tap(w[11]);
+        Assert.Equal("0", w[8].GetComponent<Text>().text);
         Assert.Equal(new Vector3(207, -19, -513), w[18].transform.position);
         Assert.False(w[3].activeSelf);
         Tap(w[4]);
@@ -110,6 +113,7 @@ public class Levels22To25Tests : Play
         Tap(s.golden);
         Assert.Equal(1, PlayerPrefs.GetInt("goldModels8"));
         float x = w[0].transform.position.x;
+        Assert.False(w[4].activeSelf);
         s.btn_watch1();
         s.btn_watch2();
         Assert.Equal(x + 8000, w[0].transform.position.x);
@@ -119,23 +123,27 @@ public class Levels22To25Tests : Play
         Frames(160);
         Assert.True(w[3].activeSelf && !w[4].activeSelf);
 
+        Assert.False(w[6].activeSelf || w[8].activeSelf || w[10].activeSelf || w[12].activeSelf || w[14].activeSelf);
         foreach (int i in new[] { 5, 7, 9, 11, 13 }) Tap(w[i]);
         Assert.True(w[6].activeSelf && w[8].activeSelf && w[10].activeSelf && w[12].activeSelf && w[14].activeSelf);
+        Assert.False(w[15].activeSelf);
         s.btn_ved();
         Tap(w[19]);
         Assert.True(w[15].activeSelf && !w[10].activeSelf);
+        Assert.False(w[21].activeSelf || w[22].activeSelf);
         s.btn_ved2();
         Tap(w[20]);
         Assert.True(w[21].activeSelf && w[22].activeSelf);
         s.btn_ud();
         Tap(w[21]);
         Assert.Equal(new Vector3(11651.21f, 234.9f, 4083.01f), w[23].transform.position);
+        Assert.False(w[26].activeSelf);
         s.btn_key();
         Tap(w[24]);
         Assert.True(w[26].activeSelf && !w[25].activeSelf);
         s.btn_lop();
         Tap(w[27]);
-        Assert.False(w[27].activeSelf);
+        Assert.False(w[27].activeSelf || w[17].activeSelf);
         s.btn_brev();
         Tap(w[16]);
         Assert.True(w[17].activeSelf);

@@ -35,6 +35,8 @@ public class MenuTests : Play
         Assert.False(Menu.Qbuttons[1].activeSelf || Menu.Qbuttons[3].activeSelf || Menu.Qbuttons[5].activeSelf);
         Assert.True(Menu.buttons[1].activeSelf);
         Assert.False(Menu.buttons[0].activeSelf);
+        Host.Tap(Menu.buttons[1]);
+        Assert.Equal(0, Host.LoadedScene);
 
         File.WriteAllText(SaveFile, "<GameSettings><level_int value=\"26\" /></GameSettings>");
         Restart(("NewGame", 1), ("language", 1));
@@ -78,6 +80,7 @@ public class MenuTests : Play
         Assert.True(loading.activeSelf);
         Frames(2);
         Assert.True(File.Exists(SaveFile));
+        Assert.Empty(Host.errors);
     }
 
     [Fact]
@@ -108,6 +111,13 @@ public class MenuTests : Play
         Assert.Equal(0, PlayerPrefs.GetInt("Conts"));
         Assert.False(Scenes.items[0].activeSelf);
         Assert.True(Scenes.items[1].activeSelf);
+
+        // Level 4 has no script of its own: the menu's request to load is carried out there.
+        File.WriteAllText(SaveFile, "<GameSettings><tmp><key_array value=\"False\" /><key_array value=\"True\" /></tmp></GameSettings>");
+        Restart(("language", 1), ("NewGame", 1), ("levelS", 4));
+        Host.Tap(Menu.buttons[0]);
+        Frames(2);
+        Assert.False(Scenes.items[0].activeSelf);
     }
 
     [Fact]
@@ -179,13 +189,18 @@ public class MenuTests : Play
     [Fact]
     public void M8_panel_credits_exit_and_the_buy_prompt_after_the_free_levels()
     {
-        foreach (int passed in new[] { 11, 10 })
+        foreach (int passed in new[] { 10, 11 })
         {
             Restart(("language", 1), ("NewGame", 1), ("levelS", passed));
             Assert.True(Menu.buy1.activeSelf);
             Assert.False(Menu.buttons[0].activeSelf);
             Assert.False(Physics.Raycast(Camera.main.ScreenPointToRay(Host.ScreenPoint(Menu.buttons[0])), out _, 1000));
         }
+        // The loading cover takes a tap on Continue in the first frame, before the buy prompt replaces it.
+        Host.Boot(data);
+        Host.Tap(Menu.buttons[0]);
+        Assert.Equal(0, Host.LoadedScene);
+        Frames(10);
         Host.Tap(Menu.buy);
         Assert.Single(Host.openedUrls);
 
