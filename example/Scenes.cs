@@ -161,6 +161,9 @@ public static class Scenes
         // The menu's buttons and lists lie under preStart[5], hidden until a language is stored.
         foreach (GameObject o in menu.buttons.Concat(menu.Qbuttons).Concat(menu.VolumeLevel).Concat(menu.levelsss))
             o.transform.parent = menu.preStart[5].transform;
+        // The language flags lie on the language panel preStart[7].
+        foreach (int i in new[] { 6, 8, 9, 10 })
+            menu.preStart[i].transform.parent = menu.preStart[7].transform;
         return menu;
     }
 

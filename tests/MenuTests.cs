@@ -51,7 +51,7 @@ public class MenuTests : Play
     {
         foreach (var (flag, language, credits) in new[] { (6, 1, ""), (8, 2, "Авторы"), (9, 3, "Kredite"), (10, 4, "学分") })
         {
-            Restart(("levelS", 5));
+            Restart(("language", 0), ("levelS", 5));
             Host.Tap(Menu.preStart[flag]);
             Assert.Equal(0, Host.LoadedScene);
             Assert.Equal(0, PlayerPrefs.GetInt("levelS"));
@@ -63,6 +63,11 @@ public class MenuTests : Play
             Assert.Equal(credits, Menu.preStart[11].GetComponent<TextMesh>().text);
             Assert.Equal(language == 1, Menu.preStart[26].GetComponent<TextMesh>().text == "");
         }
+        // With a language stored the panel is hidden, and its flags with it.
+        Restart(("language", 2), ("levelS", 5));
+        foreach (int flag in new[] { 6, 8, 9, 10 }) Host.Tap(Menu.preStart[flag]);
+        Assert.Equal(2, PlayerPrefs.GetInt("language"));
+        Assert.Equal(5, PlayerPrefs.GetInt("levelS"));
     }
 
     [Fact]
