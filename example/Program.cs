@@ -36,7 +36,7 @@ public static class Program
             Frames(2);
             Console.WriteLine("found " + item.name + ", items left: " + SaveLoad.goal);
         }
-        Console.WriteLine("levelS " + PlayerPrefs.GetInt("levelS") + ", save file " + Path.Combine(Application.dataPath, "SaveData.xml"));
+        Console.WriteLine("levelS " + PlayerPrefs.GetInt("levelS") + ", save file " + Path.Combine(Application.persistentDataPath, "SaveData.xml"));
         Console.WriteLine("tap Final");
         Host.Tap(Scenes.final);
         return 0;

@@ -118,7 +118,11 @@ public class Models : MonoBehaviour
     {
 
         if (timer >= 0)
+        {
             timer -= Time.deltaTime;
+            // A slow frame that would step past the whole window stops on 0, so the window still runs.
+            if (timer < 0f && timer + Time.deltaTime > 0.05f) timer = 0f;
+        }
 
 
         if (timer <= 0.05f && timer >= 0)

@@ -76,15 +76,17 @@ public class SaveLoad : MonoBehaviour {
                              " development by: " + Application.companyName;
         rootNode.AppendChild(infoNode);
         // Overwrites the whole file each time. The path must stay the same as the one LoadXML
-        // opens.
-        xmlDoc.Save(Application.dataPath + "/" + fileName + ".xml");
+        // opens: the writable data folder, as the application's own folder is read-only on a
+        // phone.
+        xmlDoc.Save(Application.persistentDataPath + "/" + fileName + ".xml");
     }
     //---------
     private void LoadXML() {
+        XmlTextReader reader = null;
         try {            
             List<string> tmpList  = new List<string>();
             List<string> file     = new List<string>();
-            XmlTextReader reader = new XmlTextReader(Application.dataPath + "/" + fileName + ".xml");
+            reader = new XmlTextReader(Application.persistentDataPath + "/" + fileName + ".xml");
             // Stops the reader from fetching external DTDs or entities named in the file.
             reader.XmlResolver = null;
             while (reader.Read()) {
@@ -137,6 +139,7 @@ public class SaveLoad : MonoBehaviour {
         }
         catch(Exception) {
             // A missing file, malformed XML and bad values all end here, and nothing is rethrown.
+            if (reader != null) reader.Close();
             Debug.Log("Ошибка чтения файла!");        
         }
     }

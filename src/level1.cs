@@ -9,8 +9,8 @@ using GoogleMobileAds.Common;
 public class level1 : MonoBehaviour
 {
     /// <summary>
-    /// Counts raycast hits from touches that began. At 1 the first hint panel is swapped for the
-    /// second; at 2 the remaining panels are hidden.
+    /// Counts raycast hits from touches that began. From 1 the first hint panel is swapped for the
+    /// second; from 2 the remaining panels are hidden.
     /// </summary>
     int tutor = 0;
 
@@ -112,12 +112,12 @@ public class level1 : MonoBehaviour
             images[i].SetActive(Models.GActive[i]);
         }
 
-        if (tutor == 1)
+        if (tutor >= 1)
         {
             tutors[0].SetActive(false);
             tutors[1].SetActive(true);
         }
-        if (tutor == 2)
+        if (tutor >= 2)
         {
             tutors[1].SetActive(false);
             tutors[2].SetActive(false);

@@ -174,7 +174,7 @@ public class level10 : MonoBehaviour
                 // Combining needs three placements and the apple at the green cube's position
                 // still showing. The new apple goes between the red and blue positions. Red 4 and
                 // blue 2 give index (6)/2-1 = 2; red 2 and blue 4 give index 3. Equal positions
-                // light none, and odd sums truncate: 1 and 4 give 2.
+                // light the apple at that position, and odd sums truncate: 1 and 4 give 2.
                 if (hit.collider.gameObject == working[3])
                 {
                     if (igreen > 0 && apples[igreen - 1].activeInHierarchy && testCubes == 3)
@@ -184,7 +184,7 @@ public class level10 : MonoBehaviour
                         Models.testSoundWork = true;
                         apples[igreen - 1].SetActive(false);
                         ps[igreen - 1].Play();
-                        if (ired > iblue)
+                        if (ired >= iblue)
                         {
                             apples[(iblue + ired) / 2 - 1].SetActive(true);
                             ps[(iblue + ired) / 2 - 1].Play();

@@ -201,20 +201,20 @@ public class level11 : MonoBehaviour {
 			} else {
 				moveDirection.y -= gravity * Time.deltaTime;
 			}
-			// Both runners share moveDirection, and forward speed is always `speed` on z.
-			// Player2's grounded check overwrites the y that Player1 just used.
+			// Player1 moves by moveDirection and Player2 by moveDirection1, so each keeps its own
+			// fall and jump; forward speed is always `speed` on z.
 			moveDirection.z = speed;
 			player1.GetComponent<CharacterController> ().Move (moveDirection * Time.deltaTime);
 			if (player2.GetComponent<CharacterController> ().isGrounded == true) {
-				moveDirection.y = 0.0f;
+				moveDirection1.y = 0.0f;
 				if (Input.GetButton ("Jump")) {
-					moveDirection.y = jumpSpeed;
+					moveDirection1.y = jumpSpeed;
 				}
 			} else {
-				moveDirection.y -= gravity * Time.deltaTime;
+				moveDirection1.y -= gravity * Time.deltaTime;
 			}
-			moveDirection.z = speed;
-			player2.GetComponent<CharacterController> ().Move (moveDirection * Time.deltaTime);
+			moveDirection1.z = speed;
+			player2.GetComponent<CharacterController> ().Move (moveDirection1 * Time.deltaTime);
 			// The camera keeps a fixed x and y and follows only Player1's z.
 			Vector3 temp = player1.transform.position;
 			temp.x = -4905.3f;
@@ -307,6 +307,8 @@ public class level11 : MonoBehaviour {
 		// negative and stays idle.
 		if (timer <= 1.0f && timer >= 0.0f) {
 			timer -= Time.deltaTime;
+			// A slow frame that would step past the whole window stops on 0, so the window still runs.
+			if (timer < 0f && timer + Time.deltaTime > 0.05f) timer = 0f;
 		}
 		if (timer <= 0.05f && timer >= 0.0f) {
 			working [1].SetActive (false);
@@ -389,6 +391,7 @@ public class level11 : MonoBehaviour {
 				// that hit nothing keep it selected.
 				if (hit.collider.gameObject == working [13] && isGkey) {
 					Models.testSoundWork = true;
+					isGkey = false;
 					working [12].SetActive (false);
 					working [14].SetActive (true);
 					working [15].transform.position = new Vector3 (19.81f, 10.13f, 425.74f);

@@ -62,10 +62,11 @@ public class level12 : MonoBehaviour {
         if (timer <= 10f && timer >= 0f)
         {
             timer -= Time.deltaTime;
+            // A slow frame that would step past the whole window stops on 0, so the window still runs.
+            if (timer < 0f && timer + Time.deltaTime > 0.05f) timer = 0f;
         }
         // This window catches the single frame when the countdown passes just under 0.05: light
-        // switches reappear and any walking sequence ends. If a frame step carries the timer
-        // straight past 0, the block never runs.
+        // switches reappear and any walking sequence ends.
         if (timer <= 0.05f && timer >= 0.0f)
         {
             working[21].SetActive(true);

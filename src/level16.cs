@@ -29,6 +29,8 @@ public class level16 : MonoBehaviour {
 		/////! Таймер для лоджики
 		if (timer <= 3 && timer >= 0) {
 			timer -= Time.deltaTime;
+			// A slow frame that would step past the whole window stops on 0, so the window still runs.
+			if (timer < 0f && timer + Time.deltaTime > 0.05f) timer = 0f;
 		}
 		// For the last 0.05 seconds before zero, the scene overlay for the current time period is
 		// shown, and the crafting lock is lifted.
@@ -157,7 +159,10 @@ public class level16 : MonoBehaviour {
 		if (working [12].activeInHierarchy) {
 			timer = 3f;
 			Vector3 uzlovoy = working [0].transform.position;
-			uzlovoy.z += 5312f;
+			// A second press in the later period leaves the scene where it is.
+			if (uzlovoy.z <= 3000f) {
+				uzlovoy.z += 5312f;
+			}
 			working [0].transform.position = uzlovoy;
 			// Pitch 0.7 marks the earlier-to-later shift, and pitch 1 marks the return.
 			working [1].GetComponent<AudioSource> ().pitch = 0.7f;
@@ -181,7 +186,9 @@ public class level16 : MonoBehaviour {
 		if (working [12].activeInHierarchy) {
 			timer = 3f;
 			Vector3 uzlovoy = working [0].transform.position;
-			uzlovoy.z -= 5312f;
+			if (uzlovoy.z > 3000f) {
+				uzlovoy.z -= 5312f;
+			}
 			working [0].transform.position = uzlovoy;
 			working [1].GetComponent<AudioSource> ().pitch = 1;
 			working [2].GetComponent<AudioSource> ().Play ();

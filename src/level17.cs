@@ -25,6 +25,8 @@ public class level17 : MonoBehaviour {
 			// This is the same countdown as in the other levels: the buttons set it to 3, and the
 			// overlay is shown in the last 0.05 seconds before zero.
 			timer -= Time.deltaTime;
+			// A slow frame that would step past the whole window stops on 0, so the window still runs.
+			if (timer < 0f && timer + Time.deltaTime > 0.05f) timer = 0f;
 		}
 		if (timer <= 0.05f && timer >= 0) {
 			// A shift of +7035 in X moves to the other period. An X value above 1000 means that
@@ -58,8 +60,10 @@ public class level17 : MonoBehaviour {
 			timer = 3f;
 			Vector3 uzlovoy = working [0].transform.position;
 			// btn_watch2 must subtract exactly the same amount, or the scene will drift out of
-			// place.
-			uzlovoy.x += 7035f;
+			// place. A press in the period already shown leaves the scene where it is.
+			if (uzlovoy.x <= 1000f) {
+				uzlovoy.x += 7035f;
+			}
 			working [0].transform.position = uzlovoy;
 			working [1].GetComponent<AudioSource> ().pitch = 0.7f;
 			working [2].GetComponent<AudioSource> ().Play ();
@@ -72,7 +76,9 @@ public class level17 : MonoBehaviour {
 		if (timer < 1f) {
 			timer = 3f;
 			Vector3 uzlovoy = working [0].transform.position;
-			uzlovoy.x -= 7035f;
+			if (uzlovoy.x > 1000f) {
+				uzlovoy.x -= 7035f;
+			}
 			working [0].transform.position = uzlovoy;
 			working [1].GetComponent<AudioSource> ().pitch = 1f;
 			working [2].GetComponent<AudioSource> ().Play ();

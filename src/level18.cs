@@ -36,6 +36,8 @@ public class level18 : MonoBehaviour {
 		/////! Таймер для лоджики
 		if (timer <= 3 && timer >= 0) {
 			timer -= Time.deltaTime;
+			// A slow frame that would step past the whole window stops on 0, so the window still runs.
+			if (timer < 0f && timer + Time.deltaTime > 0.05f) timer = 0f;
 		}
 		if (timer <= 0.05f && timer >= 0) {
 			// A Z value above 3000 means the +5887 shift is in effect.
@@ -183,8 +185,11 @@ public class level18 : MonoBehaviour {
 		if (timer < 1f) {
 			timer = 3f;
 			Vector3 uzlovoy = working [0].transform.position;
-			// btn_watch2 subtracts the same 5887, so the two buttons cancel each other out.
-			uzlovoy.z += 5887f;
+			// btn_watch2 subtracts the same 5887, so the two buttons cancel each other out. A
+			// press in the period already shown leaves the scene where it is.
+			if (uzlovoy.z <= 3000f) {
+				uzlovoy.z += 5887f;
+			}
 			working [0].transform.position = uzlovoy;
 			working [1].GetComponent<AudioSource> ().pitch = 0.7f;
 			working [2].GetComponent<AudioSource> ().Play ();
@@ -198,7 +203,9 @@ public class level18 : MonoBehaviour {
 		if (timer < 1f) {
 			timer = 3f;
 			Vector3 uzlovoy = working [0].transform.position;
-			uzlovoy.z -= 5887f;
+			if (uzlovoy.z > 3000f) {
+				uzlovoy.z -= 5887f;
+			}
 			working [0].transform.position = uzlovoy;
 			working [1].GetComponent<AudioSource> ().pitch = 1f;
 			working [2].GetComponent<AudioSource> ().Play ();

@@ -65,6 +65,8 @@ public class level19 : MonoBehaviour {
 		// a 30 second countdown.
 		if (timer <= 60 && timer >= 0) {
 			timer -= Time.deltaTime;
+			// A slow frame that would step past the whole window stops on 0, so the window still runs.
+			if (timer < 0f && timer + Time.deltaTime > 0.05f) timer = 0f;
 		}
 		// Stays true for every frame the timer sits between 0 and 0.05. This keeps slot 19 on and
 		// holds clikc at zero until the timer drops below zero.

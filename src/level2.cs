@@ -127,6 +127,8 @@ public class level2 : MonoBehaviour {
 		// already below zero, resets the timer to 5.
 		if (working [6].activeInHierarchy && timer >= 0) {
 			timer -= Time.deltaTime;
+			// A slow frame that would step past the whole window stops on 0, so the window still runs.
+			if (timer < 0f && timer + Time.deltaTime > 0.05f) timer = 0f;
 		} else {
 			timer = 5f;
 		}

@@ -54,6 +54,8 @@ public class level20 : MonoBehaviour
         if (timer <= 10 && timer >= 0)
         {
             timer -= Time.deltaTime;
+            // A slow frame that would step past the whole window stops on 0, so the window still runs.
+            if (timer < 0f && timer + Time.deltaTime > 0.05f) timer = 0f;
         }
         // This hides working[12] in the last frame or so of the one-second window after the second
         // code is accepted. It has to come after the decrement so that it sees this frame's value.

@@ -66,6 +66,8 @@ public class level21 : MonoBehaviour {
 		if(timer <= 10 && timer >= 0)
 		{
 			timer-= Time.deltaTime;
+			// A slow frame that would step past the whole window stops on 0, so the window still runs.
+			if (timer < 0f && timer + Time.deltaTime > 0.05f) timer = 0f;
 		}
 		// Reset window: 1 second after the last tile click, all three sequence counters drop to 0
 		// and all ten tiles show again, so each sequence must be entered without a one-second

@@ -149,7 +149,7 @@ public class level22 : MonoBehaviour
                 
                 
                 // Leaving the door view puts the player back on the top floor (y 535.9) with the
-                // facing reset, but etaz is not updated.
+                // facing reset, and etaz to match.
                 if (hit.collider.gameObject == working[4])
                 {
                     Models.testSoundWork = true;
@@ -158,6 +158,7 @@ public class level22 : MonoBehaviour
                     working[2].SetActive(false);
                     working[1].SetActive(true);
                     working[0].transform.position = new Vector3(19.5f,535.9f,58.1f);
+                    etaz = 5;
                     working[5].transform.rotation = working[6].transform.rotation;
                     // This quaternion is not normalized; Unity treats it as a 180 degree turn
                     // about y.

@@ -48,6 +48,8 @@ public class level24 : MonoBehaviour {
 		// down until a watch button sets it to 3.
 		if (timer<=3f & timer>=0f) {
 			timer -= Time.deltaTime;
+			// A slow frame that would step past the whole window stops on 0, so the window still runs.
+			if (timer < 0f && timer + Time.deltaTime > 0.05f) timer = 0f;
 
 		}
 		// This window fires on every frame while the timer is between 0 and 0.05. It stops once
@@ -263,8 +265,11 @@ public class level24 : MonoBehaviour {
 			timer = 3f;
 			Vector3 temp = working [0].transform.position;
 			// The shift of 8000 must be the same size as the one in btn_watch2, or the x > 7000
-			// test in Update stops telling the two states apart.
-			temp.x += 8000;
+			// test in Update stops telling the two states apart. A press in the period already
+			// shown leaves the scene where it is.
+			if (temp.x <= 7000f) {
+				temp.x += 8000;
+			}
 			working [0].transform.position = temp;
 			working [1].GetComponent<AudioSource> ().pitch = 0.7f;
 			working [2].GetComponent<AudioSource> ().Play ();
@@ -284,7 +289,9 @@ public class level24 : MonoBehaviour {
 
 
 			Vector3 temp = working [0].transform.position;
-			temp.x -= 8000;
+			if (temp.x > 7000f) {
+				temp.x -= 8000;
+			}
 			working [0].transform.position = temp;
 			working [1].GetComponent<AudioSource> ().pitch = 1f;
 			working [2].GetComponent<AudioSource> ().Play ();

@@ -52,6 +52,8 @@ public class level25 : MonoBehaviour {
 		// below depends on which level is active.
 		if (timer<=10f & timer>=0f) {
 			timer -= Time.deltaTime;
+			// A slow frame that would step past the whole window stops on 0, so the window still runs.
+			if (timer < 0f && timer + Time.deltaTime > 0.05f) timer = 0f;
 
 		}
 		// These per-level effects fire every frame during the final 0.05 seconds of a countdown,
@@ -194,115 +196,116 @@ public class level25 : MonoBehaviour {
 
 					testLevel2 = 0;
 					
-					// Exact float equality on eulerAngles requires that Unity reports whole
-					// angles; a tile that has turned four times must read 0 and not 360.
-					if (workingLevel2 [0].transform.rotation.eulerAngles.y == 0f) {
+					// eulerAngles read back from the turned rotation can be slightly off a whole
+					// angle, so each is rounded, and a tile that has turned four times may read
+					// 360: % 360 counts it as 0.
+					if (Mathf.Round (workingLevel2 [0].transform.rotation.eulerAngles.y) % 360f == 0f) {
 						testLevel2++;
 					}
 
-					if (workingLevel2 [3].transform.rotation.eulerAngles.y == 180f) {
+					if (Mathf.Round (workingLevel2 [3].transform.rotation.eulerAngles.y) % 360f == 180f) {
 						testLevel2++;
 					}
-					if (workingLevel2 [4].transform.rotation.eulerAngles.y == 90f) {
+					if (Mathf.Round (workingLevel2 [4].transform.rotation.eulerAngles.y) % 360f == 90f) {
 						testLevel2++;
 					}
-					if (workingLevel2 [5].transform.rotation.eulerAngles.y == 270f) {
+					if (Mathf.Round (workingLevel2 [5].transform.rotation.eulerAngles.y) % 360f == 270f) {
 						testLevel2++;
 					}
-					if (workingLevel2 [6].transform.rotation.eulerAngles.y == 180f) {
-						testLevel2++;
-					}
-
-					if (workingLevel2 [8].transform.rotation.eulerAngles.y == 180f) {
-						testLevel2++;
-					}
-					if (workingLevel2 [9].transform.rotation.eulerAngles.y == 90f) {
-						testLevel2++;
-					}
-					if (workingLevel2 [10].transform.rotation.eulerAngles.y == 0f) {
-						testLevel2++;
-					}
-					if (workingLevel2 [11].transform.rotation.eulerAngles.y == 180f) {
-						testLevel2++;
-					}
-					if (workingLevel2 [12].transform.rotation.eulerAngles.y == 270f) {
+					if (Mathf.Round (workingLevel2 [6].transform.rotation.eulerAngles.y) % 360f == 180f) {
 						testLevel2++;
 					}
 
-					if (workingLevel2 [13].transform.rotation.eulerAngles.y == 90f) {
+					if (Mathf.Round (workingLevel2 [8].transform.rotation.eulerAngles.y) % 360f == 180f) {
 						testLevel2++;
 					}
-					if (workingLevel2 [14].transform.rotation.eulerAngles.y == 0f) {
+					if (Mathf.Round (workingLevel2 [9].transform.rotation.eulerAngles.y) % 360f == 90f) {
 						testLevel2++;
 					}
-					if (workingLevel2 [15].transform.rotation.eulerAngles.y == 270f) {
+					if (Mathf.Round (workingLevel2 [10].transform.rotation.eulerAngles.y) % 360f == 0f) {
 						testLevel2++;
 					}
-					if (workingLevel2 [16].transform.rotation.eulerAngles.y == 180f) {
+					if (Mathf.Round (workingLevel2 [11].transform.rotation.eulerAngles.y) % 360f == 180f) {
 						testLevel2++;
 					}
-					if (workingLevel2 [17].transform.rotation.eulerAngles.y == 0f) {
-						testLevel2++;
-					}
-
-					if (workingLevel2 [21].transform.rotation.eulerAngles.y == 0f) {
-						testLevel2++;
-					}
-					if (workingLevel2 [22].transform.rotation.eulerAngles.y == 90f) {
-						testLevel2++;
-					}
-					if (workingLevel2 [23].transform.rotation.eulerAngles.y == 0f) {
-						testLevel2++;
-					}
-					if (workingLevel2 [24].transform.rotation.eulerAngles.y == 90f) {
-						testLevel2++;
-					}
-					if (workingLevel2 [25].transform.rotation.eulerAngles.y == 270f) {
+					if (Mathf.Round (workingLevel2 [12].transform.rotation.eulerAngles.y) % 360f == 270f) {
 						testLevel2++;
 					}
 
-					if (workingLevel2 [27].transform.rotation.eulerAngles.y == 180f) {
+					if (Mathf.Round (workingLevel2 [13].transform.rotation.eulerAngles.y) % 360f == 90f) {
 						testLevel2++;
 					}
-					if (workingLevel2 [28].transform.rotation.eulerAngles.y == 180f) {
+					if (Mathf.Round (workingLevel2 [14].transform.rotation.eulerAngles.y) % 360f == 0f) {
 						testLevel2++;
 					}
-					if (workingLevel2 [29].transform.rotation.eulerAngles.y == 180f) {
+					if (Mathf.Round (workingLevel2 [15].transform.rotation.eulerAngles.y) % 360f == 270f) {
 						testLevel2++;
 					}
-					if (workingLevel2 [30].transform.rotation.eulerAngles.y == 90f) {
+					if (Mathf.Round (workingLevel2 [16].transform.rotation.eulerAngles.y) % 360f == 180f) {
 						testLevel2++;
 					}
-					if (workingLevel2 [31].transform.rotation.eulerAngles.y == 270f) {
-						testLevel2++;
-					}
-
-					if (workingLevel2 [32].transform.rotation.eulerAngles.y == 90f) {
-						testLevel2++;
-					}
-					if (workingLevel2 [33].transform.rotation.eulerAngles.y == 270f) {
-						testLevel2++;
-					}
-					if (workingLevel2 [34].transform.rotation.eulerAngles.y == 90f) {
-						testLevel2++;
-					}
-					if (workingLevel2 [35].transform.rotation.eulerAngles.y == 180f) {
-						testLevel2++;
-					}
-					if (workingLevel2 [36].transform.rotation.eulerAngles.y == 270f) {
+					if (Mathf.Round (workingLevel2 [17].transform.rotation.eulerAngles.y) % 360f == 0f) {
 						testLevel2++;
 					}
 
-					if (workingLevel2 [37].transform.rotation.eulerAngles.y == 90f) {
+					if (Mathf.Round (workingLevel2 [21].transform.rotation.eulerAngles.y) % 360f == 0f) {
 						testLevel2++;
 					}
-					if (workingLevel2 [38].transform.rotation.eulerAngles.y == 0f) {
+					if (Mathf.Round (workingLevel2 [22].transform.rotation.eulerAngles.y) % 360f == 90f) {
 						testLevel2++;
 					}
-					if (workingLevel2 [39].transform.rotation.eulerAngles.y == 180f) {
+					if (Mathf.Round (workingLevel2 [23].transform.rotation.eulerAngles.y) % 360f == 0f) {
 						testLevel2++;
 					}
-					if (workingLevel2 [40].transform.rotation.eulerAngles.y == 0f) {
+					if (Mathf.Round (workingLevel2 [24].transform.rotation.eulerAngles.y) % 360f == 90f) {
+						testLevel2++;
+					}
+					if (Mathf.Round (workingLevel2 [25].transform.rotation.eulerAngles.y) % 360f == 270f) {
+						testLevel2++;
+					}
+
+					if (Mathf.Round (workingLevel2 [27].transform.rotation.eulerAngles.y) % 360f == 180f) {
+						testLevel2++;
+					}
+					if (Mathf.Round (workingLevel2 [28].transform.rotation.eulerAngles.y) % 360f == 180f) {
+						testLevel2++;
+					}
+					if (Mathf.Round (workingLevel2 [29].transform.rotation.eulerAngles.y) % 360f == 180f) {
+						testLevel2++;
+					}
+					if (Mathf.Round (workingLevel2 [30].transform.rotation.eulerAngles.y) % 360f == 90f) {
+						testLevel2++;
+					}
+					if (Mathf.Round (workingLevel2 [31].transform.rotation.eulerAngles.y) % 360f == 270f) {
+						testLevel2++;
+					}
+
+					if (Mathf.Round (workingLevel2 [32].transform.rotation.eulerAngles.y) % 360f == 90f) {
+						testLevel2++;
+					}
+					if (Mathf.Round (workingLevel2 [33].transform.rotation.eulerAngles.y) % 360f == 270f) {
+						testLevel2++;
+					}
+					if (Mathf.Round (workingLevel2 [34].transform.rotation.eulerAngles.y) % 360f == 90f) {
+						testLevel2++;
+					}
+					if (Mathf.Round (workingLevel2 [35].transform.rotation.eulerAngles.y) % 360f == 180f) {
+						testLevel2++;
+					}
+					if (Mathf.Round (workingLevel2 [36].transform.rotation.eulerAngles.y) % 360f == 270f) {
+						testLevel2++;
+					}
+
+					if (Mathf.Round (workingLevel2 [37].transform.rotation.eulerAngles.y) % 360f == 90f) {
+						testLevel2++;
+					}
+					if (Mathf.Round (workingLevel2 [38].transform.rotation.eulerAngles.y) % 360f == 0f) {
+						testLevel2++;
+					}
+					if (Mathf.Round (workingLevel2 [39].transform.rotation.eulerAngles.y) % 360f == 180f) {
+						testLevel2++;
+					}
+					if (Mathf.Round (workingLevel2 [40].transform.rotation.eulerAngles.y) % 360f == 0f) {
 						testLevel2++;
 					}
 

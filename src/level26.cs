@@ -50,6 +50,8 @@ public class level26 : MonoBehaviour {
 
 		if (timer <= 10f && timer >= 0f) {
 			timer -= Time.deltaTime;
+			// A slow frame that would step past the whole window stops on 0, so the window still runs.
+			if (timer < 0f && timer + Time.deltaTime > 0.05f) timer = 0f;
 
 		}
 		// Once the timer set by the tap runs out, scene 0 loads. Because the timer starts at 0,

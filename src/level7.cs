@@ -43,7 +43,11 @@ public class level7 : MonoBehaviour
 		// The countdown runs only while timer is in 0..60; setting it to -1 stops it, and since
 		// timer starts at 0 it stays frozen until btn_v or btn_lv sets it to 1.
 		if (timer <= 60f  && timer >= 0 )
+		{
 			timer -= Time.deltaTime;
+			// A slow frame that would step past the whole window stops on 0, so the window still runs.
+			if (timer < 0f && timer + Time.deltaTime > 0.05f) timer = 0f;
+		}
 		
 		// About one second after btn_v or btn_lv arms a craft, both craft flags clear so scene
 		// clicks work again.
@@ -268,8 +272,9 @@ public class level7 : MonoBehaviour
 					}
 					
 					// A stone is spent either on working[20] (only if working[29] is not yet
-					// shown) or on working[22]; each use lowers kamen by one.
-					if(hit.collider.gameObject == working[20] && isKam == true && working[29].activeInHierarchy == false)
+					// shown, and working[20] was not just finished above) or on working[22]; each
+					// use lowers kamen by one.
+					if(hit.collider.gameObject == working[20] && isKam == true && working[29].activeInHierarchy == false && working[20].activeInHierarchy)
 					{
 						Models.testSoundWork = true;
 						kamen--;

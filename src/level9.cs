@@ -18,6 +18,7 @@ public class level9 : MonoBehaviour
 	// Use this for initialization
 	private void Start ()
 	{
+		level9_test.test = false;
 		if(PlayerPrefs.GetInt("Conts") == 1)
 		{
   			SaveLoad.testLoad = false;
@@ -37,7 +38,11 @@ public class level9 : MonoBehaviour
 	{
 	    // The craft window counts down only from 1 to 0; the -1 set after crafting stops it.
 	    if (timer <= 1 && timer >= 0)
+	    {
            timer -= Time.deltaTime;
+           // A slow frame that would step past the whole window stops on 0, so the window still runs.
+           if (timer < 0f && timer + Time.deltaTime > 0.05f) timer = 0f;
+	    }
 		if(timer <= 0.05f && timer >= 0)
 		{
 			craft = false;
@@ -201,8 +206,8 @@ public class level9 : MonoBehaviour
 			paska = 6;
 		}
 		
-		// level9_test.test is static and never reset here, so once set it replays "riba2_2" every
-		// frame and persists across scene reloads.
+		// level9_test.test is static and cleared in Start, so once set it replays "riba2_2" every
+		// frame until the scene loads again.
 		if (level9_test.test == true) 
 		{
 			working [23].GetComponent<Animator> ().Play ("riba2_2");

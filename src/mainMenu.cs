@@ -198,6 +198,8 @@ public class mainMenu : MonoBehaviour {
         if (timer >= 0)
         {
             timer -= Time.deltaTime;
+            // A slow frame that would step past the whole window stops on 0, so the window still runs.
+            if (timer < 0f && timer + Time.deltaTime > 0.05f) timer = 0f;
         }
 
         // This runs on every frame while timer is between 0.05 and 0, not just once. With 0.01 s
@@ -354,7 +356,7 @@ public class mainMenu : MonoBehaviour {
         {
             if (Input.GetTouch(i).phase == TouchPhase.Began)
             {
-                Ray vr = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+                Ray vr = Camera.main.ScreenPointToRay(Input.GetTouch(i).position);
                 RaycastHit hit;
                 if (Physics.Raycast(vr, out hit, 1000f))
                 {

@@ -45,7 +45,7 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         internal static readonly Dictionary<string, object> values = new Dictionary<string, object>();
-        static string FilePath => Path.Combine(Application.dataPath, "PlayerPrefs.txt");
+        static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
 
         public static int GetInt(string key) => values.TryGetValue(key, out object v) && v is int i ? i : 0;
         public static void SetInt(string key, int value) => values[key] = value;
@@ -88,7 +88,7 @@ namespace UnityEngine
     public static class Application
     {
         public static int targetFrameRate;
-        public static string dataPath { get; internal set; }
+        public static string persistentDataPath { get; internal set; }
         public static string unityVersion => "stand-in";
         public static string productName => "stand-in";
         public static string companyName => "stand-in";

@@ -51,8 +51,8 @@ namespace UnityEngine
                 il.Emit(OpCodes.Ret);
                 init.Invoke(null, null);
             }
-            Application.dataPath = dataPath ?? Path.Combine(AppContext.BaseDirectory, "Data");
-            Directory.CreateDirectory(Application.dataPath);
+            Application.persistentDataPath = dataPath ?? Path.Combine(AppContext.BaseDirectory, "Data");
+            Directory.CreateDirectory(Application.persistentDataPath);
             PlayerPrefs.Read();
             Time.timeScale = 1;
             AudioListener.volume = 1;

@@ -1,8 +1,13 @@
-// Stand-in for the Unity engine's math types (Vector2, Vector3, Quaternion, Color, Ray, RaycastHit): not the engine.
+// Stand-in for the Unity engine's math types (Mathf, Vector2, Vector3, Quaternion, Color, Ray, RaycastHit): not the engine.
 using System;
 
 namespace UnityEngine
 {
+    public static class Mathf
+    {
+        public static float Round(float f) => (float)Math.Round(f);
+    }
+
     public struct Vector2
     {
         public float x, y;

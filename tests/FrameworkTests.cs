@@ -83,6 +83,13 @@ public class FrameworkTests : Play
         Frames(10);
         Assert.True(bloom.enabled && blur.enabled);
         Assert.False(dof.enabled);
+        // A slow first frame still applies them.
+        UnityEngine.SceneManagement.SceneManager.LoadScene(1);
+        Host.Frame();
+        bloom = Scenes.camera.GetComponent<UnityStandardAssets.CinematicEffects.Bloom>();
+        bloom.enabled = false;
+        Host.Frame(0.2f);
+        Assert.True(bloom.enabled);
     }
 
     [Fact]
@@ -159,6 +166,10 @@ public class FrameworkTests : Play
         Assert.True(end.working[2].activeSelf);
         Assert.False(end.working[1].activeSelf || end.working[0].activeSelf);
         Assert.True(end.working[10].activeSelf);
+        // Slow frames that step past the last 0.05 s still return to the menu.
+        Host.Tap(end.working[12]);
+        Frames(24, 0.3f);
+        Assert.Equal(0, Host.LoadedScene);
     }
 
     static level26 Level26()

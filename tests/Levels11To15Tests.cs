@@ -17,6 +17,10 @@ public class Levels11To15Tests : Play
         Assert.True(s.camera1.activeSelf && s.player1.activeSelf && s.player2.activeSelf);
         Assert.False(w[1].activeSelf || w[4].activeSelf);
         Assert.True(s.camera1.GetComponent<UnityStandardAssets.CinematicEffects.Bloom>().enabled);
+        // A runner in the air falls at its own pace while the other one runs on its track.
+        s.player2.transform.position += new Vector3(0, 8, 0);
+        Frames(10, 0.1f);
+        Assert.InRange(s.player2.transform.position.y, 21, 23);
 
         Frames(100, 0.1f);
         Assert.Equal(Color.yellow, s.ps2.startColor);
@@ -100,6 +104,10 @@ public class Levels11To15Tests : Play
         Assert.False(w[23].activeSelf);
         Frames(60);
         Assert.True(w[23].activeSelf);
+        // A slow frame that steps past the last 0.05 s still brings the switches back.
+        Tap(w[21]);
+        Frames(4, 0.25f);
+        Assert.True(w[21].activeSelf);
 
         Tap(w[13]);
         s.karta();

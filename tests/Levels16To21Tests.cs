@@ -24,6 +24,11 @@ public class Levels16To21Tests : Play
         Frames(160);
         Assert.True(w[3].activeSelf);
         Assert.Equal(z, w[0].transform.position.z);
+        s.btn_watch1();
+        s.btn_watch1();
+        s.btn_watch2();
+        Assert.Equal(z, w[0].transform.position.z);
+        Frames(160);
 
         Tap(w[5]);
         Tap(w[8]);
@@ -64,6 +69,8 @@ public class Levels16To21Tests : Play
         Assert.Equal(1, Pitch(w[1]));
         Frames(160);
         Assert.True(w[3].activeSelf && !w[4].activeSelf);
+        s.btn_watch2();
+        Assert.Equal(x, w[0].transform.position.x);
     }
 
     [Fact]
@@ -93,6 +100,9 @@ public class Levels16To21Tests : Play
         Assert.Equal(z + 5887, w[0].transform.position.z);
         Frames(160);
         Assert.True(w[4].activeSelf);
+        s.btn_watch2();
+        Assert.Equal(z, w[0].transform.position.z);
+        Frames(160);
         s.btn_watch2();
         Assert.Equal(z, w[0].transform.position.z);
     }
@@ -243,6 +253,9 @@ public class Levels16To21Tests : Play
         }
         Assert.True(w[26].activeSelf && w[27].activeSelf && w[28].activeSelf);
         Assert.False(w[23].activeSelf || w[24].activeSelf || w[25].activeSelf);
+        Tap(s.game[0]);
+        Frames(4, 0.25f);
+        Assert.True(s.game[0].activeSelf);
 
         s.btn_brevno();
         Tap(w[30]);

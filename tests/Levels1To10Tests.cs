@@ -38,6 +38,12 @@ public class Levels1To10Tests : Play
         Assert.False(s.images[1].activeSelf);
         Assert.True(s.images[0].activeSelf);
 
+        // Two fingers landing in the same frame count twice: the first panel still goes.
+        s = Level<level1>(1);
+        Vector2 room = Host.ScreenPoint(s.working[4]);
+        Host.Drag(new Vector2(0, 0), 1, room, room);
+        Assert.False(s.tutors[0].activeSelf || s.tutors[1].activeSelf);
+
         File.WriteAllText(SaveFile, "<GameSettings><tmp><key_array value=\"False\" /><key_array value=\"True\" /></tmp></GameSettings>");
         s = Level<level1>(1, ("Conts", 1));
         Assert.Equal(0, PlayerPrefs.GetInt("Conts"));
@@ -104,8 +110,10 @@ public class Levels1To10Tests : Play
         s.btn_kamen();
         Tap(w[20]);
         Assert.True(w[29].activeSelf);
+        s.btn_kamen();
         Tap(w[20]);
         Assert.True(w[31].activeSelf && w[33].activeSelf && w[34].activeSelf);
+        Assert.False(w[29].activeSelf);
         s.btn_cep();
         Tap(w[21]);
         Assert.True(w[22].activeSelf);
@@ -209,6 +217,9 @@ public class Levels1To10Tests : Play
         Host.Frame();
         Assert.Equal("riba2_2", w[23].GetComponent<Animator>().state);
         Assert.True(w[24].GetComponent<Animator>().enabled);
+        UnityEngine.SceneManagement.SceneManager.LoadScene(9);
+        Frames(3);
+        Assert.False(((level9)Scenes.script).working[24].GetComponent<Animator>().enabled);
     }
 
     [Fact]
@@ -232,6 +243,15 @@ public class Levels1To10Tests : Play
         Assert.True(s.apples[5].activeSelf && s.ps[5].isPlaying);
         Assert.Equal(new Vector3(-41.3f, 1.5f, -138), w[15].transform.position);
         Assert.True(w[0].activeSelf && w[1].activeSelf && w[2].activeSelf);
+        // Red and blue on one slot move the apple there.
+        s.btn_red();
+        Tap(Scenes.named["3"]);
+        s.btn_green();
+        Tap(Scenes.named["6"]);
+        s.btn_blue();
+        Tap(Scenes.named["3"]);
+        Tap(w[3]);
+        Assert.True(s.apples[2].activeSelf && !s.apples[5].activeSelf);
 
         s.btn_red();
         Tap(w[14]);

@@ -122,6 +122,9 @@ public class Levels22To25Tests : Play
         s.btn_watch2();
         Frames(160);
         Assert.True(w[3].activeSelf && !w[4].activeSelf);
+        s.btn_watch2();
+        Frames(160);
+        Assert.Equal(x, w[0].transform.position.x);
 
         Assert.False(w[6].activeSelf || w[8].activeSelf || w[10].activeSelf || w[12].activeSelf || w[14].activeSelf);
         foreach (int i in new[] { 5, 7, 9, 11, 13 }) Tap(w[i]);

@@ -44,6 +44,10 @@ public class MenuTests : Play
         Assert.False(Menu.buttons[1].activeSelf);
         Assert.Equal(26, SaveLoad.level);
         Assert.True(Menu.preStart[29].activeSelf);
+        // A slow first frame still shows the stored settings.
+        Host.Boot(data);
+        Host.Frame(0.2f);
+        Assert.Equal(Color.green, Segment(Menu.VolumeLevel[0]));
     }
 
     [Fact]
