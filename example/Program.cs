@@ -22,6 +22,9 @@ public static class Program
             }
             Console.WriteLine("scene " + scene + " loaded");
         };
+        // Each run plays as a new player: what an earlier run stored is dropped first.
+        string data = Path.Combine(AppContext.BaseDirectory, "Data");
+        if (Directory.Exists(data)) Directory.Delete(data, true);
         Host.Boot();
         Frames(10);
         Console.WriteLine("tap the English flag");
