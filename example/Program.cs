@@ -25,7 +25,7 @@ public static class Program
         // Each run plays as a new player: what an earlier run stored is dropped first.
         string data = Path.Combine(AppContext.BaseDirectory, "Data");
         if (Directory.Exists(data)) Directory.Delete(data, true);
-        Host.Boot();
+        Host.Boot(data);
         Frames(10);
         Console.WriteLine("tap the English flag");
         Host.Tap(Scenes.menu.preStart[6]);

@@ -36,7 +36,7 @@ namespace UnityEngine
 
         /// <summary>A fresh start of the program: the scripts' statics as at load, prefs read from the data folder,
         /// the BeforeSceneLoad methods run, then scene 0 built.</summary>
-        public static void Boot(string dataPath = null)
+        public static void Boot(string dataPath)
         {
             Assembly game = Assembly.Load("Assembly-CSharp");
             foreach (Type t in game.GetTypes())
@@ -51,7 +51,7 @@ namespace UnityEngine
                 il.Emit(OpCodes.Ret);
                 init.Invoke(null, null);
             }
-            Application.persistentDataPath = dataPath ?? Path.Combine(AppContext.BaseDirectory, "Data");
+            Application.persistentDataPath = dataPath;
             Directory.CreateDirectory(Application.persistentDataPath);
             PlayerPrefs.Read();
             Time.timeScale = 1;
