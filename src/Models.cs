@@ -96,10 +96,8 @@ public class Models : MonoBehaviour
         string adUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 
 
-        string adUnitId2 = adUnitId;
-
         // Initialize an InterstitialAd.
-        interstitial = new InterstitialAd(adUnitId2);
+        interstitial = new InterstitialAd(adUnitId);
 
 
         // Create an empty ad request.
@@ -182,7 +180,7 @@ public class Models : MonoBehaviour
 
         // Escape pauses the game. With timeScale at 0, deltaTime is 0, so the effect timer does
         // not advance.
-        if (Input.GetKey(KeyCode.Escape) && !isPause && !isPause)
+        if (Input.GetKey(KeyCode.Escape) && !isPause)
         {
             Time.timeScale = 0;
             pause.SetActive(true);

@@ -86,10 +86,8 @@ public class level1 : MonoBehaviour
         string adUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 
 
-        string adUnitId2 = adUnitId;
-
         // Initialize an InterstitialAd.
-        interstitial = new InterstitialAd(adUnitId2);
+        interstitial = new InterstitialAd(adUnitId);
 
 
         // Create an empty ad request.
