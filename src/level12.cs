@@ -12,7 +12,6 @@ using UnityStandardAssets.CinematicEffects;
 public class level12 : MonoBehaviour {
  
         private float timer = 0;
-    int levelV = 0;
     int testInt = 0;
     /// <summary>
     /// Item-selection flags. Each is set by its inventory button and cleared on the next left click
@@ -110,8 +109,7 @@ public class level12 : MonoBehaviour {
         {
             for (var i = 0; i <= 7; i++)
             {
-                levelV = i;
-                vishkaLevel(levelV);
+                vishkaLevel(i);
             }
             //GAMEOVER
             if (level12_testBlocks.test == true)//В ЗОНЕ СМЕРТИ
