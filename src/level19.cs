@@ -17,7 +17,7 @@ public class level19 : MonoBehaviour {
 	private Vector3 moveDirection = Vector3.zero;
 
 	private float timer;
-	private int clikc;
+	private int clicks;
 	private int step;
 
 	private bool isKey;
@@ -69,10 +69,10 @@ public class level19 : MonoBehaviour {
 			if (timer < 0f && timer + Time.deltaTime > 0.05f) timer = 0f;
 		}
 		// Stays true for every frame the timer sits between 0 and 0.05. This keeps slot 19 on and
-		// holds clikc at zero until the timer drops below zero.
+		// holds clicks at zero until the timer drops below zero.
 		if (timer <= 0.05f && timer >= 0) {
 			working [19].SetActive (true);
-			clikc = 0;
+			clicks = 0;
 		}
 		if (working[0].GetComponent<CharacterController>().isGrounded) {
 			// The horizontal axis is negated, so the player moves opposite to the raw input
@@ -204,7 +204,7 @@ public class level19 : MonoBehaviour {
 					Models.testSoundWork = true;
 					working [20].SetActive (!working[20].activeInHierarchy);
 					working [21].SetActive (!working[21].activeInHierarchy);
-					clikc++;
+					clicks++;
 				}
 				if (hit.collider.gameObject == working[24]) 
 				{ 
@@ -294,12 +294,12 @@ public class level19 : MonoBehaviour {
 		if (working [31].activeInHierarchy) {
 			working [0].transform.position = new Vector3 (-155.6f, 35.9f, -29.1f);
 		}
-		// Six flips made after slot 19 appeared swap slot 22 for slot 23. Raising clikc to 7 makes
+		// Six flips made after slot 19 appeared swap slot 22 for slot 23. Raising clicks to 7 makes
 		// the swap happen only once.
-		if (working [19].activeInHierarchy && clikc == 6) {
+		if (working [19].activeInHierarchy && clicks == 6) {
 			working [22].SetActive (false);
 			working [23].SetActive (true);
-			clikc++;
+			clicks++;
 		}
 		// The countdown starts only when all three of slots 14, 16 and 18 are on. Turning any of
 		// them off cancels it. vods keeps the countdown from restarting at 30 every frame.

@@ -101,10 +101,10 @@ public class level21 : MonoBehaviour {
 		// Gravity accumulates while airborne; moveDirection is only replaced when grounded.
 		moveDirection.y -= gravity * Time.deltaTime;
 		working[0].GetComponent<CharacterController>().Move(moveDirection * Time.deltaTime);
-		Vector3 kuk = working[0].transform.position;
+		Vector3 tpos = working[0].transform.position;
 		// The camera follows the character on X and Y but keeps a fixed depth of 100.
-		kuk.z = 100f;
-		working[1].transform.position = kuk;
+		tpos.z = 100f;
+		working[1].transform.position = tpos;
 
 		AudioListener.volume = PlayerPrefs.GetFloat("Volume");
 		// Assumes objneedshow and images have at least Models.GActive.Length entries.
