@@ -4,7 +4,7 @@ using Xunit;
 public class CameraTests : Play
 {
     [Fact]
-    public void F5_two_fingers_orbit_the_left_band_zooms_and_the_finish_distance_is_taken()
+    public void Two_fingers_orbit_the_left_band_zooms_and_the_finish_distance_is_taken()
     {
         Level<level1>(1);
         Transform cam = Scenes.camera.transform;

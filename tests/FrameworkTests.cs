@@ -5,7 +5,7 @@ using Xunit;
 public class FrameworkTests : Play
 {
     [Fact]
-    public void F1_finding_every_item_completes_the_level()
+    public void Finding_every_item_completes_the_level()
     {
         Level<level1>(1, ("levelS", 1));
         Tap(Scenes.items[0]);
@@ -28,7 +28,7 @@ public class FrameworkTests : Play
     }
 
     [Fact]
-    public void F2_the_final_object_loads_the_next_level_or_after_the_last_free_level_the_menu()
+    public void The_final_object_loads_the_next_level_or_after_the_last_free_level_the_menu()
     {
         Level<level1>(1, ("levelS", 1));
         Tap(Scenes.items[0]);
@@ -46,7 +46,7 @@ public class FrameworkTests : Play
     }
 
     [Fact]
-    public void F3_escape_or_the_pause_button_stops_time_until_resumed_and_exit_goes_to_the_menu()
+    public void Escape_or_the_pause_button_stops_time_until_resumed_and_exit_goes_to_the_menu()
     {
         Level<level1>(1);
         Host.Key(KeyCode.Escape, true);
@@ -68,7 +68,7 @@ public class FrameworkTests : Play
     }
 
     [Fact]
-    public void F5_the_level_camera_takes_the_stored_effects_in_the_first_frames()
+    public void The_level_camera_takes_the_stored_effects_in_the_first_frames()
     {
         Boot(1);
         PlayerPrefs.SetInt("bloom", 1);
@@ -93,7 +93,7 @@ public class FrameworkTests : Play
     }
 
     [Fact]
-    public void F6_raised_sound_flags_play_on_the_next_frame_and_a_work_object_clicks()
+    public void Raised_sound_flags_play_on_the_next_frame_and_a_work_object_clicks()
     {
         Level<level9>(9);
         AudioSource sounds = Scenes.models.sounds;
@@ -114,7 +114,7 @@ public class FrameworkTests : Play
     }
 
     [Fact]
-    public void F7_an_ad_is_asked_for_at_start_and_checked_3_s_later_but_never_shown()
+    public void An_ad_is_asked_for_at_start_and_checked_3_s_later_but_never_shown()
     {
         Boot(1);
         Frames(20);
@@ -134,7 +134,7 @@ public class FrameworkTests : Play
     }
 
     [Fact]
-    public void F8_the_menu_counts_the_gold_once_and_level_26_shows_the_trophies_and_returns_to_the_menu()
+    public void The_menu_counts_the_gold_once_and_level_26_shows_the_trophies_and_returns_to_the_menu()
     {
         Boot(1);
         for (int i = 1; i <= 9; i++) PlayerPrefs.SetInt("goldModels" + i, 1);

@@ -19,7 +19,7 @@ public class MenuTests : Play
     static Color Segment(GameObject o) => o.GetComponent<Renderer>().material.GetColor("_Color");
 
     [Fact]
-    public void M1_start_offers_only_the_language_then_stores_the_defaults_or_continues_a_saved_game()
+    public void Start_offers_only_the_language_then_stores_the_defaults_or_continues_a_saved_game()
     {
         Host.Boot(data);
         Assert.Contains("i NewGame 0", File.ReadAllText(Path.Combine(data, "PlayerPrefs.txt")));
@@ -51,7 +51,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M2_a_flag_wipes_the_prefs_stores_the_language_and_reloads_the_menu_with_its_labels()
+    public void A_flag_wipes_the_prefs_stores_the_language_and_reloads_the_menu_with_its_labels()
     {
         foreach (var (flag, language, credits) in new[] { (6, 1, ""), (8, 2, "Авторы"), (9, 3, "Kredite"), (10, 4, "学分") })
         {
@@ -75,7 +75,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M3_new_game_stores_the_start_and_loads_level_1()
+    public void New_game_stores_the_start_and_loads_level_1()
     {
         Restart(("language", 1));
         Host.Tap(Menu.VolumeLevel[4]);
@@ -93,7 +93,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M4_continue_loads_the_stored_level_and_its_found_items()
+    public void Continue_loads_the_stored_level_and_its_found_items()
     {
         // Level 1 finished, then back to the menu before Final: Continue starts level 2 fresh and it completes.
         Restart(("language", 1));
@@ -130,7 +130,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M5_the_level_list_shows_the_passed_levels_and_moves_the_camera()
+    public void The_level_list_shows_the_passed_levels_and_moves_the_camera()
     {
         Restart(("language", 1), ("levelS", 5));
         Host.Tap(Menu.buttons[3]);
@@ -144,7 +144,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M6_settings_change_quality_effects_and_volume()
+    public void Settings_change_quality_effects_and_volume()
     {
         Restart(("language", 1));
         for (int i = 0; i < 4; i++) Host.Tap(Menu.Qbuttons[8]);
@@ -181,7 +181,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M7_delete_save_asks_first_then_wipes_and_reloads()
+    public void Delete_save_asks_first_then_wipes_and_reloads()
     {
         Restart(("language", 1), ("levelS", 5));
         mainMenu first = Menu;
@@ -196,7 +196,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M8_panel_credits_exit_and_the_buy_prompt_after_the_free_levels()
+    public void Panel_credits_exit_and_the_buy_prompt_after_the_free_levels()
     {
         foreach (int passed in new[] { 10, 11 })
         {

@@ -5,7 +5,7 @@ using Xunit;
 public class SaveFileTests : Play
 {
     [Fact]
-    public void F4_save_writes_the_state_and_load_restores_it_while_a_damaged_file_changes_nothing()
+    public void Save_writes_the_state_and_load_restores_it_while_a_damaged_file_changes_nothing()
     {
         Level<level1>(1);
         Models.GActive = new[] { false, true };
